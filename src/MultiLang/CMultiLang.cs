@@ -1,0 +1,30 @@
+using System;
+
+namespace eNet.MultiLang
+{
+   public partial class CMultiLang
+   {  public CMultiLang(String   filePath)
+      {    handle   =  Module.NewMultiLangHandle(filePath);
+	       Module._controlfp(0xFFFFFFFB,0x0008001F);
+      }
+      public String getInstallPath()
+      {
+         return Module.apd();
+      
+      }
+      public int getHandle()
+      {
+        return handle;
+      
+      }
+      private int handle;
+
+      public void __dtor()
+      {
+      	System.GC.SuppressFinalize(this);
+      	// Suppresses finalization before running Finalize directly, so the finalizer runs once
+      	// here and not again from the collector.
+      	this.Finalize();
+      }
+   }
+}

@@ -1,0 +1,9 @@
+using System;
+[System.Runtime.CompilerServices.RequiredAttributeAttribute(typeof(__boxed_System_Double ))]
+class __boxed_System_Double
+{
+	/// <summary>
+	/// Holds one Double in a reference type so callers can share and change it.
+	/// </summary>
+	public Double	current;
+}

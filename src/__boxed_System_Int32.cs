@@ -1,0 +1,10 @@
+using System;
+
+[System.Runtime.CompilerServices.RequiredAttributeAttribute(typeof(__boxed_System_Int32))]
+class __boxed_System_Int32
+{
+	/// <summary>
+	/// Holds one Int32 in a reference type so callers can share and change it.
+	/// </summary>
+	public Int32	current;
+}

@@ -1,0 +1,399 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Acer.Empowering.Windows.Forms;
+using System.Threading;
+
+namespace eNet
+{
+    public unsafe partial class eNetPfManagerControl : System.Windows.Forms.UserControl
+    {
+        /// <summary>
+        /// Native profile-store API; every add, modify and delete goes through it with
+        /// m_ProfileDatabasePath.
+        /// </summary>
+        private PfMgrAPI m_pPfMgrAPI;
+        /// <summary>
+        /// Native buffer of 512 bytes (256 wide chars) holding the profile database path, filled in
+        /// the constructor and freed in Dispose.
+        /// </summary>
+        private char* m_ProfileDatabasePath;
+        private String m_pCurrProfileName;
+        private char* m_activeProfileName;
+        eNetControlInterface MainUI;
+        private HWND__* hwdMainUI;
+        private CMultiLang m_pMultiLang;
+        int myhandle;
+        uint helpPID;
+        WELVODEX_PROFILE* profile;
+        bool editActiveProfile;
+        Rectangle workingArea;
+        FrmPfWizard m_pNewProfileWizard;
+        FrmPfEdit m_pProfileEdit;
+        FrmMessage m_pMessageForm;
+        FrmImportProfile frmImportProfile;
+        FrmExportProfile frmExportProfile;
+        FrmRename frmRename;
+        FrmRename m_pchangeProfileNameForm;
+        String szLogFile;
+        Mutex mtLogFile;
+        bool bEnableLog;
+        bool m_bIsAspire;
+
+        public eNetPfManagerControl()
+        {
+            // Reading Handle forces the window handle to be created here, so it exists before any
+            // message that carries it is sent.
+            this.myhandle = (int)this.Handle;
+            // The buffer must outlive this constructor because m_ProfileDatabasePath keeps
+            // pointing at it.
+            char* path = (char*)NativeMethods.AllocBuff((uint)512);     
+            this.m_ProfileDatabasePath = path;
+            // bEnableLog is never assigned in this class, so during construction it is false and
+            // the overload without a log file is taken.
+            if (bEnableLog)
+                NativeMethods.FormatProfileDatabasePath(path, this.szLogFile);
+            else
+                NativeMethods.FormatProfileDatabasePath(path);
+            this.m_pPfMgrAPI = new PfMgrAPI();
+            this.m_pMultiLang = new CMultiLang();
+            this.InitializeComponent();
+            this.initText();
+            this.initUI();
+            // Raw native block of 32268 bytes shared by the wizard callbacks; its first bytes are
+            // read as the wide-char profile name.
+            this.profile = (WELVODEX_PROFILE*)NativeMethods.operator_new((uint)32268);
+            // hwdMainUI has not been set by this point, so this message goes to whatever window
+            // handle the field holds.
+            getActiveProfileName();
+            this.m_pNewProfileWizard = null;
+            this.m_pProfileEdit = null;
+            this.m_pMessageForm = null;
+            this.frmImportProfile = null;
+            this.frmExportProfile = null;
+            this.frmRename = null;
+            this.m_pchangeProfileNameForm = null;
+        }
+
+        /// <summary>
+        /// Closes every child dialog that is still open and clears its field, so a later ClosePage
+        /// call skips it.
+        /// </summary>
+        public void ClosePage()
+        {
+            FrmPfWizard pNewProfileWizard = this.m_pNewProfileWizard;
+            if (pNewProfileWizard != null)
+            {
+                pNewProfileWizard.ClosePage();
+                this.m_pNewProfileWizard = null;
+            }
+            FrmPfEdit pProfileEdit = this.m_pProfileEdit;
+            if (pProfileEdit != null)
+            {
+                pProfileEdit.ClosePage();
+                this.m_pProfileEdit = null;
+            }
+            FrmMessage pMessageForm = this.m_pMessageForm;
+            if (pMessageForm != null)
+            {
+                pMessageForm.Close();
+                this.m_pMessageForm = null;
+            }
+            FrmImportProfile importForm = this.frmImportProfile;
+            if (importForm != null)
+            {
+                importForm.ClosePage();
+                this.frmImportProfile = null;
+            }
+            FrmExportProfile exportForm = this.frmExportProfile;
+            if (exportForm != null)
+            {
+                exportForm.ClosePage();
+                this.frmExportProfile = null;
+            }
+            FrmRename pRenameForm = this.frmRename;
+            if (pRenameForm != null)
+            {
+                pRenameForm.Close();
+                this.frmRename = null;
+            }
+            FrmRename pchangeProfileNameForm = this.m_pchangeProfileNameForm;
+            if (pchangeProfileNameForm != null)
+            {
+                pchangeProfileNameForm.Close();
+                this.m_pchangeProfileNameForm = null;
+            }
+        }
+
+        public void DisablePfMgr()
+        {
+            this.btnDeleteProfile.Enabled = false;
+            this.btnRenameProfile.Enabled = false;
+            this.btnEditProfile.Enabled = false;
+            this.btnNewProfile.Enabled = false;
+            this.btnImportProfile.Enabled = false;
+            this.btnExportProfile.Enabled = false;
+            this.lstProfile.Enabled = false;
+        }
+
+        /// <summary>
+        /// Delete, rename and edit are turned on only while a list item is selected; the other
+        /// buttons are always turned on.
+        /// </summary>
+        public void EnablePfMgr()
+        {
+            if (this.lstProfile.SelectedIndex != -1)
+            {
+                this.btnDeleteProfile.Enabled = true;
+                this.btnRenameProfile.Enabled = true;
+                this.btnEditProfile.Enabled = true;
+            }
+            this.btnNewProfile.Enabled = true;
+            this.btnImportProfile.Enabled = true;
+            this.btnExportProfile.Enabled = true;
+            this.lstProfile.Enabled = true;
+        }
+
+        public void getActiveProfileName()
+        {
+            // The control's own handle is passed as lParam, so the main window knows where to send
+            // its reply.
+            NativeMethods.SendMessageW(this.hwdMainUI, 1301, (uint)0, this.myhandle);
+        }
+
+        public void setActiveProfileItem()
+        {
+        }
+
+        /// <summary>
+        /// The native buffers are freed only when disposing and components is not null. If
+        /// components is null they are not released here.
+        /// </summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (this.components != null))
+            {
+                NativeMethods.operator_delete(this.m_ProfileDatabasePath);
+                NativeMethods.operator_delete(this.profile);
+                this.components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private string getText(string tag)
+        {
+            return m_pMultiLang.getText(tag);
+        }
+
+        private void deleteSelectedProfile(char* profileName)
+        {
+            m_pPfMgrAPI.deleteProfileData(m_ProfileDatabasePath, profileName);
+        }
+
+        private void eNetPfManagerControl_Load(object sender, EventArgs e)
+        {
+            btnEditProfile.Enabled = false;
+            btnRenameProfile.Enabled = false;
+            btnDeleteProfile.Enabled = false;
+        }
+
+        /// <summary>
+        /// The wizard reports its result by hiding itself, so all of this work runs on the
+        /// transition to not visible.
+        /// </summary>
+        private void NewProfileVisibleChanged(object sender, EventArgs e)
+        {
+            if (!((Control)sender).Visible)
+            {
+                // Posted whether or not OK was pressed, so the main window always gets these two
+                // messages when the wizard closes.
+                NativeMethods.PostMessageW(hwdMainUI, 1279, (uint)1, 0);
+                NativeMethods.PostMessageW(hwdMainUI, 1327, (uint)0, 0);
+                FrmPfWizard sender2 = m_pNewProfileWizard;
+                // The apply flag is read before any profile data is written, while the wizard
+                // still holds it.
+                bool isApply = sender2.isApplyCurrProfile();
+                if (sender2.isOKPressed())
+                {
+                    if (sender2.isProfilenameOverwrite())
+                    {
+                        WELVODEX_PROFILE* profilePtr = profile;
+                        // Overwrite path: the profile's own leading name acts as the key, so the
+                        // existing entry is replaced in place and no new list item is added.
+                        m_pPfMgrAPI.modifyProfileData(m_ProfileDatabasePath, (char*)profilePtr, profilePtr);
+                    }
+                    else
+                    {
+                        m_pPfMgrAPI.addProfileData(m_ProfileDatabasePath, profile);
+                        lstProfile.Items.Add(new ListBoxItem(new string((char*)profile), null));
+                        NativeMethods.PostMessageW(hwdMainUI, 1319u, (uint)0, 0);
+                    }
+                    // 128 bytes hold 64 wide chars, which matches the length limit passed to
+                    // wcscpy_s. The buffer is handed to PostMessageW and is not freed here.
+                    char* profileName = (char*)NativeMethods.AllocBuff((uint)128);
+                    NativeMethods.wcscpy_s(profileName, (uint)64, (char*)profile);
+                    if (!isApply && !m_pNewProfileWizard.isOverWriteActiveProfile())
+                    {
+                        // The profile is neither applied nor the active one, so the main window
+                        // only needs to hear the new name.
+                        NativeMethods.PostMessageW(hwdMainUI, 1299, (uint)0, profileName);
+                    }
+                    else
+                    {
+                        IntPtr myhandle = this.Handle;
+                        // Applying or overwriting the active profile: the main window is given
+                        // this control's handle and the name, and the manager stays disabled until
+                        // it is enabled again.
+                        NativeMethods.PostMessageW(hwdMainUI, 1303, myhandle.ToPointer(), profileName);
+                        DisablePfMgr();
+                    }
+                    refreshProfileList();
+                }
+            }
+        }
+
+        private void btnImportProfile_Click(object sender, EventArgs e)
+        {
+            // 1326 is posted before the modal dialog opens and 1327 after it closes, on every
+            // path, so the two stay paired.
+            NativeMethods.PostMessageW(hwdMainUI, 1326u, (uint)0, 0);
+            FrmImportProfile dlg = new FrmImportProfile(m_pMultiLang, hwdMainUI);
+            frmImportProfile = dlg;
+            DialogResult status = dlg.ShowDialog();
+            NativeMethods.PostMessageW(hwdMainUI, 1327u, (uint)0, 0);
+            
+            if (status == DialogResult.OK)
+            {
+                if (frmImportProfile.isActiveProfileModified())
+                {
+                    // 512 bytes hold 256 wide chars, matching the limit passed to wcscpy_s. The
+                    // copy is posted to the main window and is not freed here.
+                    char* activeName = (char*)NativeMethods.AllocBuff((uint)512);
+                    NativeMethods.wcscpy_s(activeName, 256, m_activeProfileName);
+                    IntPtr myhandle = this.Handle;
+                    NativeMethods.PostMessageW(hwdMainUI, 1303, myhandle.ToPointer(), activeName);
+                    DisablePfMgr();
+                }
+                NativeMethods.PostMessageW(hwdMainUI, 1319u, (uint)0, 0);
+                this.refreshProfileList();
+            }
+            // Cleared after the dialog closes so ClosePage does not act on a dialog that is
+            // already gone.
+            frmImportProfile = null;
+         }
+
+        private void btnExportProfile_Click(object sender, EventArgs e)
+        {
+            NativeMethods.PostMessageW(hwdMainUI, 1326u, (uint)0, 0);
+            FrmExportProfile dlg = new FrmExportProfile(m_pMultiLang);
+            frmExportProfile = dlg;
+            dlg.ShowDialog();
+            // The field is cleared before 1327 is posted, so ClosePage never sees a closed export
+            // dialog.
+            frmExportProfile = null;
+            NativeMethods.PostMessageW(hwdMainUI, 1327u, (uint)0, 0);
+        }
+
+        /// <summary>
+        /// When the list is shown again nothing is selected yet, so buttons that act on one item
+        /// start disabled.
+        /// </summary>
+        private void lstProfile_VisibleChanged(object sender, EventArgs e)
+        {
+            if (lstProfile.Visible)
+            {
+                btnDeleteProfile.Enabled = false;
+                btnEditProfile.Enabled = false;
+                btnRenameProfile.Enabled = false;
+            }
+        }
+        
+        private void initUI()
+        {
+            Point point = new Point();
+            Size size = new Size();
+            point = this.spLine.Location;
+            // The separator starts 3 px right of the label. For example, a label at X=10 and width
+            // 80 gives X=93, and the line stretches to 25 px short of the control's right edge.
+            int y2 = (3 + this.lblPfManager.Location.X) + this.lblPfManager.Size.Width;
+            point.X = y2;
+            this.spLine.Location = point;
+            size=this.spLine.Size;
+            int num2 = (this.Size.Width - 25) - point.X;
+            size.Width = num2;
+            this.spLine.Size=size;
+            // The right edge of each of the four buttons plus a 6 px margin; num ends up as the
+            // largest of them.
+            int num3 = (this.btnRenameProfile.Location.X + this.btnRenameProfile.Size.Width) + 6;
+            int num4 = (this.btnNewProfile.Location.X + this.btnNewProfile.Size.Width) + 6;
+            int num5 = (this.btnEditProfile.Location.X + this.btnEditProfile.Size.Width) + 6;
+            int num6 = (this.btnDeleteProfile.Location.X + this.btnDeleteProfile.Size.Width) + 6;
+            int num = num3;
+            if (num4 > num)
+            {
+                num = num4;
+            }
+            if (num5 > num)
+            {
+                num = num5;
+            }
+            if (num6 > num)
+            {
+                num = num6;
+            }
+            // If the buttons would overflow the control, width - num is negative, so the list
+            // shrinks and the buttons move left by that same amount.
+            if (num > this.Width)
+            {
+                size = this.lstProfile.Size;
+                int width = this.Width - num;
+                size.Width += width;
+                this.lstProfile.Size = size;
+                // All four buttons share the shifted X of the rename button and keep their own Y.
+                point = this.btnRenameProfile.Location;
+                int x = this.Width - num;
+                point.X += x;
+                this.btnRenameProfile.Location = point;
+                point.Y = this.btnNewProfile.Location.Y;
+                this.btnNewProfile.Location = point;
+                point.Y = this.btnEditProfile.Location.Y;
+                this.btnEditProfile.Location= point;
+                point.Y = this.btnDeleteProfile.Location.Y;
+                this.btnDeleteProfile.Location= point;
+                // The four buttons are then given the width of the widest one, so their edges line
+                // up.
+                int num8 = this.btnRenameProfile.Size.Width;
+                if (this.btnNewProfile.Size.Width > num8)
+                {
+                    num8 = this.btnNewProfile.Size.Width;
+                }
+                if (this.btnEditProfile.Size.Width > num8)
+                {
+                    num8 = this.btnEditProfile.Size.Width;
+                }
+                if (this.btnDeleteProfile.Size.Width > num8)
+                {
+                    num8 = this.btnDeleteProfile.Size.Width;
+                }
+                size = this.btnRenameProfile.Size;
+                size.Width = num8;
+                this.btnRenameProfile.Size = size;
+                this.btnNewProfile.Size = size;
+                this.btnEditProfile.Size = size;
+                this.btnDeleteProfile.Size = size;
+            }
+            
+            point = this.btnExportProfile.Location;
+            // Export is right-aligned with the list's right edge, and import sits 6 px to the left
+            // of export.
+            y2 = this.lstProfile.Location.X - this.btnExportProfile.Width;
+            int num14 = this.lstProfile.Size.Width + y2;
+            point.X = num14;
+            this.btnExportProfile.Location=point;
+            int num15 = -6 - this.btnImportProfile.Size.Width;
+            point.X += num15;
+            this.btnImportProfile.Location=point;
+        }
+
+    }
+}
