@@ -1,4 +1,5 @@
 using System;
+using eNet.MultiLang;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
@@ -50,9 +51,9 @@ namespace eNet
             m_pPfMgrAPI = new PfMgrAPI();
             // This 512-byte path buffer lives for the whole form. It is freed in Dispose only when
             // disposing and components is non-null.
-            char* ptr = (char*)eNComDLL.AllocMemory(512u);
+            char* ptr = (char*)NativeMethods.AllocBuff(512u);
             m_ProfileDatabasePath = ptr;
-            eNComDLL.GetProfileDatabasePath(ptr);
+            NativeMethods.FormatProfileDatabasePath(ptr);
             this.InitializeComponent();
             this.initText();
             this.initUI();
@@ -68,9 +69,9 @@ namespace eNet
         {
             m_pMultiLang = MultiLangObj;
             m_pPfMgrAPI = new PfMgrAPI();
-            char* ptr = (char*)eNComDLL.AllocMemory(512u);
+            char* ptr = (char*)NativeMethods.AllocBuff(512u);
             m_ProfileDatabasePath = ptr;
-            eNComDLL.GetProfileDatabasePath(ptr);
+            NativeMethods.FormatProfileDatabasePath(ptr);
             this.InitializeComponent();
             this.initText();
             this.initUI();
@@ -83,13 +84,13 @@ namespace eNet
         {
             // Heap flag 8 asks for zeroed memory, so unfilled string fields read below come back
             // empty. Flag 12 on the next line also asks for an exception instead of a null return.
-            this.lpRasEntry = ((global::tagRASENTRYA*)eNComDLL.HeapAlloc(eNComDLL.GetProcessHeap(), 8u, 2924u));
-            this.lpCred = ((global::tagRASCREDENTIALSA*)eNComDLL.HeapAlloc(eNComDLL.GetProcessHeap(), 12u, 540u));
+            this.lpRasEntry = ((global::tagRASENTRYA*)NativeMethods.HeapAlloc(NativeMethods.GetProcessHeap(), 8u, 2924u));
+            this.lpCred = ((global::tagRASCREDENTIALSA*)NativeMethods.HeapAlloc(NativeMethods.GetProcessHeap(), 12u, 540u));
             // GetRasConnectionData takes an ANSI string. The copy is freed right after the call,
             // and nothing later reads ptr.
             IntPtr pSzStr = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(szConnName);
             sbyte* ptr = (sbyte*)(void*)pSzStr;
-            eNComDLL.GetRasConnectionData(ptr, this.lpRasEntry, this.lpCred);
+            NativeMethods.GetRasConnectionData(ptr, this.lpRasEntry, this.lpCred);
             IntPtr pszStr = new IntPtr((void*)ptr);
             System.Runtime.InteropServices.Marshal.FreeHGlobal(pszStr);
 
@@ -99,12 +100,12 @@ namespace eNet
             this.tboxConnName.Enabled = false;
 
             // 获取当前设备数量
-            int nCount = eNComDLL.GetModemCount();
+            int nCount = NativeMethods.GetModemCount();
             // The buffer holds nCount fixed 1024-byte slots, one modem name per slot; 3 modems
             // take 3072 bytes. The stride here must match the pointer step in the loop below.
-            sbyte* pModemList = (sbyte*)eNComDLL.AllocMemory((uint)(nCount * 1024));
+            sbyte* pModemList = (sbyte*)NativeMethods.AllocBuff((uint)(nCount * 1024));
 
-            int ret = eNComDLL.EnumModemDev(pModemList);
+            int ret = NativeMethods.EnumModemDev(pModemList);
             // 获取Modem成功
             if (ret == 0)
             {
@@ -131,7 +132,7 @@ namespace eNet
             }
 
             // The list buffer is freed whether or not EnumModemDev succeeded.
-            eNComDLL.FreeMemory((void*)pModemList);
+            NativeMethods.operator_delete((void*)pModemList);
 
             this.tboxUsername.Text = new string((sbyte*)this.lpCred + 8);
             this.tboxPhoneNumber.Text = new string((sbyte*)this.lpRasEntry + 27);
@@ -149,11 +150,11 @@ namespace eNet
         public unsafe void initModem()
         {
             // 获取当前设备数量
-            int nCount = eNComDLL.GetModemCount();
-            sbyte* pModemList = (sbyte*)eNComDLL.AllocMemory(
+            int nCount = NativeMethods.GetModemCount();
+            sbyte* pModemList = (sbyte*)NativeMethods.AllocBuff(
                 (uint)(nCount * 1024));
 
-            int ret = eNComDLL.EnumModemDev(pModemList);
+            int ret = NativeMethods.EnumModemDev(pModemList);
             // 获取Modem成功
             if (ret == 0)
             {
@@ -172,7 +173,7 @@ namespace eNet
                 }
             }
 
-            eNComDLL.FreeMemory(
+            NativeMethods.operator_delete(
                 (void*)pModemList);
         }
 
@@ -190,7 +191,7 @@ namespace eNet
         {
             if (disposing && this.components != null)
             {
-                eNComDLL.FreeMemory(
+                NativeMethods.operator_delete(
                     (void*)this.m_ProfileDatabasePath);
                 components.Dispose();
             }

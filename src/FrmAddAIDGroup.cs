@@ -211,6 +211,40 @@ namespace eNet
         }
         #endregion
 
+        private void initText()
+        {
+            this.Text = getText("FrmAddAIDGroup");
+            this.lblInfo.Text = getText("FrmAddAIDGroup.lblInfo");
+            this.btnOK.Text = getText("FrmAddAIDGroup.btnOK");
+            this.btnCancel.Text = getText("FrmAddAIDGroup.btnCancel");
+        }
 
+        /// <summary>
+        /// An empty name, or one the caller's groups already hold (without case), gives a message
+        /// and the dialog stays open.
+        /// </summary>
+        private unsafe void btnOK_Click(object sender, EventArgs e)
+        {
+            string name = this.tbGroupName.Text;
+            string error = null;
+            if (name.Length == 0)
+                error = "FrmAddAIDGroup.msgEmptyName";
+            else
+            {
+                for (int i = 0; i < m_pAIDGroups->count; i++)
+                {
+                    if (string.Compare(name, m_pAIDGroups->getName(i), true) == 0)
+                        error = "FrmAddAIDGroup.msgNameExists";
+                }
+            }
+            if (error != null)
+            {
+                m_pMessageBox = new FrmMessage(m_pMultiLang, this.Text, getText(error), false);
+                m_pMessageBox.ShowDialog(this);
+                m_pMessageBox = null;
+                return;
+            }
+            this.DialogResult = DialogResult.OK;
+        }
     }
 }

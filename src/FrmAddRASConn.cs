@@ -1,25 +1,26 @@
 using System;
+using eNet.MultiLang;
 using System.Drawing;
 using System.Resources;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using Alririo.Empowering.Windows.Forms;
+using Acer.Empowering.Windows.Forms;
 
 namespace eNet
 {
 	public partial class FrmAddRASConn : Dialog
 	{
-		private Alririo.Empowering.Windows.Forms.Button btnAdvanced;
-		private Alririo.Empowering.Windows.Forms.Button btnOK;
+		private Acer.Empowering.Windows.Forms.Button btnAdvanced;
+		private Acer.Empowering.Windows.Forms.Button btnOK;
 		private System.Windows.Forms.Label lblName;
-		private Alririo.Empowering.Windows.Forms.Button btnCancel;
-		private Alririo.Empowering.Windows.Forms.TextBox EditName ;
-		private Alririo.Empowering.Windows.Forms.TextBox EditMemo;
+		private Acer.Empowering.Windows.Forms.Button btnCancel;
+		private Acer.Empowering.Windows.Forms.TextBox EditName ;
+		private Acer.Empowering.Windows.Forms.TextBox EditMemo;
 		private System.Windows.Forms.Label lblMemo;
-		private Alririo.Empowering.Windows.Forms.TextBox EditUsername;
+		private Acer.Empowering.Windows.Forms.TextBox EditUsername;
 		private System.Windows.Forms.Label lblUsername;
-		private Alririo.Empowering.Windows.Forms.TextBox MaskEditPassword;
+		private Acer.Empowering.Windows.Forms.TextBox MaskEditPassword;
 		private System.Windows.Forms.Label lblPassword;
 		/// <summary>
 		/// Required designer variable.
@@ -90,16 +91,16 @@ namespace eNet
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(FrmAddRASConn));
-			this.btnAdvanced = new Alririo.Empowering.Windows.Forms.Button();
-			this.btnOK = new Alririo.Empowering.Windows.Forms.Button();
+			this.btnAdvanced = new Acer.Empowering.Windows.Forms.Button();
+			this.btnOK = new Acer.Empowering.Windows.Forms.Button();
 			this.lblName = new System.Windows.Forms.Label();
-			this.btnCancel = new Alririo.Empowering.Windows.Forms.Button();
-			this.EditName = new Alririo.Empowering.Windows.Forms.TextBox();
-			this.EditMemo = new Alririo.Empowering.Windows.Forms.TextBox();
+			this.btnCancel = new Acer.Empowering.Windows.Forms.Button();
+			this.EditName = new Acer.Empowering.Windows.Forms.TextBox();
+			this.EditMemo = new Acer.Empowering.Windows.Forms.TextBox();
 			this.lblMemo = new System.Windows.Forms.Label();
-			this.EditUsername = new Alririo.Empowering.Windows.Forms.TextBox();
+			this.EditUsername = new Acer.Empowering.Windows.Forms.TextBox();
 			this.lblUsername = new System.Windows.Forms.Label();
-			this.MaskEditPassword = new Alririo.Empowering.Windows.Forms.TextBox();
+			this.MaskEditPassword = new Acer.Empowering.Windows.Forms.TextBox();
 			this.lblPassword = new System.Windows.Forms.Label();
 			this.SuspendLayout();
 			// 

@@ -1,13 +1,14 @@
 using System;
+using eNet.MultiLang;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Net.NetworkInformation;
-using Alririo.Empowering.Windows.Forms;
-using Button = Alririo.Empowering.Windows.Forms.Button;
-using TextBox = Alririo.Empowering.Windows.Forms.TextBox;
-using ComboBox = Alririo.Empowering.Windows.Forms.ComboBox;
-using Label = Alririo.Empowering.Windows.Forms.Label;
+using Acer.Empowering.Windows.Forms;
+using Button = Acer.Empowering.Windows.Forms.Button;
+using TextBox = Acer.Empowering.Windows.Forms.TextBox;
+using ComboBox = Acer.Empowering.Windows.Forms.ComboBox;
+using Label = Acer.Empowering.Windows.Forms.Label;
 
 
 namespace eNet
@@ -190,6 +191,47 @@ namespace eNet
         /// Looks up a localized string by tag; m_pMultiLang must already be set, or this call
         /// throws.
         /// </summary>
+        public FrmAddSSID(CMultiLang MultiLangObj)
+        {
+            m_pMultiLang = MultiLangObj;
+            InitializeComponent();
+            initText();
+            initPos();
+            m_pfrmMessage = null;
+        }
+
+        private void initText()
+        {
+            this.Text = getText("FrmAddSSID");
+            this.lblDescription.Text = getText("FrmAddSSID.lblDescription");
+            this.lblOpMode.Text = getText("FrmAddSSID.lblOpMode");
+            this.lblNetworkName.Text = getText("FrmAddSSID.lblNetworkName");
+            this.btnOK.Text = getText("FrmAddSSID.btnOK");
+            this.btnCancel.Text = getText("FrmAddSSID.btnCancel");
+        }
+
+        private void ComboBOpMode_Load(object sender, EventArgs e)
+        {
+            this.ComboBOpMode.Items.Add(getText("FrmAddSSID.Infrastructure"));
+            this.ComboBOpMode.Items.Add(getText("FrmAddSSID.AdHoc"));
+            this.ComboBOpMode.SelectedIndex = 0;
+        }
+
+        /// <summary>
+        /// An empty name gives a message and the dialog stays open.
+        /// </summary>
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            if (this.NetworkNameEdit.Text.Length == 0)
+            {
+                m_pfrmMessage = new FrmMessage(m_pMultiLang, getText("FrmAddSSID"), getText("FrmAddSSID.msgEmptyName"), false);
+                m_pfrmMessage.ShowDialog(this);
+                m_pfrmMessage = null;
+                return;
+            }
+            this.DialogResult = DialogResult.OK;
+        }
+
         public string getText(string tag)
         {
             return m_pMultiLang.getText(tag);

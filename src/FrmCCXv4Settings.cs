@@ -3,6 +3,7 @@ using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Runtime.InteropServices  ;
+using Microsoft.Win32;
 
 namespace eNet
 {
@@ -45,6 +46,8 @@ namespace eNet
         int m_bisToTurnOffWarningUnauthProv;
         int m_bisToEnableCCXv4;
         #endregion
+
+        public const string CCXv4Key = @"Software\eNet\CCXv4";
 
         #region parameter for Multi-Language
         private eNet.MultiLang.CMultiLang  m_pMultiLang;
@@ -256,6 +259,54 @@ namespace eNet
             this.ResumeLayout(false);
         }
         #endregion
+        private void initText()
+        {
+            this.Text = getText("FrmCCXv4Settings");
+            this.label1.Text = getText("FrmCCXv4Settings.label1");
+            this.cbEnableCCXv4.Text = getText("FrmCCXv4Settings.cbEnableCCXv4");
+            this.cbTurnOffWarningUnauthProv.Text = getText("FrmCCXv4Settings.cbTurnOffWarningUnauthProv");
+            this.cbTurnOffSwitchAID.Text = getText("FrmCCXv4Settings.cbTurnOffSwitchAID");
+            this.cbTurnOffUnauthProv.Text = getText("FrmCCXv4Settings.cbTurnOffUnauthProv");
+            this.btnOK.Text = getText("FrmCCXv4Settings.btnOK");
+            this.btnCancel.Text = getText("FrmCCXv4Settings.btnCancel");
+        }
+
+        /// <summary>
+        /// Reads the four options from HKEY_CURRENT_USER\Software\eNet\CCXv4 (missing: 0); the
+        /// dependent boxes are enabled only while CCX v4 is on.
+        /// </summary>
+        private void initUI()
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(CCXv4Key))
+            {
+                m_bisToEnableCCXv4 = m_bisEnableCCXv4 = (int)key.GetValue("EnableCCXv4", 0);
+                m_bisToTurnOffWarningUnauthProv = m_bisTurnOffWarningUnauthProv = (int)key.GetValue("TurnOffWarningUnauthProv", 0);
+                m_bisToTurnOffSwitchAID = m_bisTurnOffSwitchAID = (int)key.GetValue("TurnOffSwitchAID", 0);
+                m_bisToTurnOffUnauthProv = m_bisTurnOffUnauthProv = (int)key.GetValue("TurnOffUnauthProv", 0);
+            }
+            this.cbEnableCCXv4.Checked = m_bisEnableCCXv4 == 1;
+            this.cbTurnOffWarningUnauthProv.Checked = m_bisTurnOffWarningUnauthProv == 1;
+            this.cbTurnOffSwitchAID.Checked = m_bisTurnOffSwitchAID == 1;
+            this.cbTurnOffUnauthProv.Checked = m_bisTurnOffUnauthProv == 1;
+            this.cbTurnOffWarningUnauthProv.Enabled = this.cbEnableCCXv4.Checked;
+            this.cbTurnOffSwitchAID.Enabled = this.cbEnableCCXv4.Checked;
+            this.cbTurnOffUnauthProv.Enabled = this.cbEnableCCXv4.Checked;
+        }
+
+        /// <summary>
+        /// Writes the values the user picked back to the registry.
+        /// </summary>
+        private void btnOK_Click(object sender, System.EventArgs e)
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(CCXv4Key))
+            {
+                key.SetValue("EnableCCXv4", m_bisToEnableCCXv4);
+                key.SetValue("TurnOffWarningUnauthProv", m_bisToTurnOffWarningUnauthProv);
+                key.SetValue("TurnOffSwitchAID", m_bisToTurnOffSwitchAID);
+                key.SetValue("TurnOffUnauthProv", m_bisToTurnOffUnauthProv);
+            }
+        }
+
         /// <summary>
         /// With CCX v4 off, the three dependent options are disabled and unchecked; unchecking each
         /// one raises its own handler, which sets its pending value to 0.

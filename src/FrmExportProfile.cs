@@ -1,4 +1,5 @@
 using System;
+using eNet.MultiLang;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
@@ -6,7 +7,7 @@ using System.Windows.Forms;
 
 namespace eNet
 {
-	public class FrmExportProfile : Alririo.Empowering.Windows.Forms.Dialog
+	public class FrmExportProfile : Acer.Empowering.Windows.Forms.Dialog
 	{
 		private CMultiLang m_pMultiLang;
 		
@@ -23,18 +24,18 @@ namespace eNet
 		private bool m_bIsAspire;
 
 		private System.ComponentModel.Container components = null;
-		private Alririo.Empowering.Windows.Forms.CheckedListBox lstProfile;
-		private Alririo.Empowering.Windows.Forms.Label lblTitle;
+		private Acer.Empowering.Windows.Forms.CheckedListBox lstProfile;
+		private Acer.Empowering.Windows.Forms.Label lblTitle;
 		private System.Windows.Forms.PictureBox pictureBox1;
-		private Alririo.Empowering.Windows.Forms.TextBox txtConfirmPassword;
-		private Alririo.Empowering.Windows.Forms.TextBox txtPassword;
-		private Alririo.Empowering.Windows.Forms.CheckBox cbPassword;
-		private Alririo.Empowering.Windows.Forms.TextBox txtFileName;
-		private Alririo.Empowering.Windows.Forms.Label lblConfirmPassword;
-		private Alririo.Empowering.Windows.Forms.Label lblSaveTo;
-		private Alririo.Empowering.Windows.Forms.Button btnCancel;
-		private Alririo.Empowering.Windows.Forms.Button btnExport;
-		private Alririo.Empowering.Windows.Forms.Button btnSelect;
+		private Acer.Empowering.Windows.Forms.TextBox txtConfirmPassword;
+		private Acer.Empowering.Windows.Forms.TextBox txtPassword;
+		private Acer.Empowering.Windows.Forms.CheckBox cbPassword;
+		private Acer.Empowering.Windows.Forms.TextBox txtFileName;
+		private Acer.Empowering.Windows.Forms.Label lblConfirmPassword;
+		private Acer.Empowering.Windows.Forms.Label lblSaveTo;
+		private Acer.Empowering.Windows.Forms.Button btnCancel;
+		private Acer.Empowering.Windows.Forms.Button btnExport;
+		private Acer.Empowering.Windows.Forms.Button btnSelect;
 		private System.Windows.Forms.SaveFileDialog SaveDialog_Export;
 
 		private string getText (string tag)
@@ -52,7 +53,7 @@ namespace eNet
 			if( disposing && components != null )
 			{
 				// Frees the database path only on an explicit dispose while components exist.
-				Module1.bkj(m_ProfileDatabasePath);
+				NativeMethods.bkj(m_ProfileDatabasePath);
 				components.Dispose();
 			}
 			base.Dispose( disposing );

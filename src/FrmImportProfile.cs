@@ -1,4 +1,5 @@
 using System;
+using eNet.MultiLang;
 using System.Drawing;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
@@ -6,7 +7,7 @@ using System.Windows.Forms;
 
 namespace eNet
 {
-	public class FrmImportProfile : Alririo.Empowering.Windows.Forms.Dialog
+	public class FrmImportProfile : Acer.Empowering.Windows.Forms.Dialog
 	{
 		private CMultiLang m_pMultiLang;
 		
@@ -28,14 +29,14 @@ namespace eNet
 		private Wlan.WlanMgr pWLAN;
 		
 		private System.ComponentModel.Container components = null;
-		private Alririo.Empowering.Windows.Forms.CheckedListBox CLB_Profile;
-		private Alririo.Empowering.Windows.Forms.TextBox FileName;
-		private Alririo.Empowering.Windows.Forms.Button btnCancel;
-		private Alririo.Empowering.Windows.Forms.Button btnImport;
-		private Alririo.Empowering.Windows.Forms.Button btnSelect;
-		private Alririo.Empowering.Windows.Forms.Label lblSelectProfile;
-		private Alririo.Empowering.Windows.Forms.Label lblSelectFile;
-		private Alririo.Empowering.Windows.Forms.Label lblTitle;
+		private Acer.Empowering.Windows.Forms.CheckedListBox CLB_Profile;
+		private Acer.Empowering.Windows.Forms.TextBox FileName;
+		private Acer.Empowering.Windows.Forms.Button btnCancel;
+		private Acer.Empowering.Windows.Forms.Button btnImport;
+		private Acer.Empowering.Windows.Forms.Button btnSelect;
+		private Acer.Empowering.Windows.Forms.Label lblSelectProfile;
+		private Acer.Empowering.Windows.Forms.Label lblSelectFile;
+		private Acer.Empowering.Windows.Forms.Label lblTitle;
 		private System.Windows.Forms.PictureBox pictureBox1;
 		private System.Windows.Forms.OpenFileDialog OpenDialog_Import;
 
@@ -57,7 +58,7 @@ namespace eNet
 		public void getActiveProfileName()
 		{
             // Sends the window handle held in myhandle, so the reply message reaches WndProc.
-            Module1.SendMessageW(hwdMainUI, 1301, 0, myhandle);
+            NativeMethods.SendMessageW(hwdMainUI, 1301, 0, myhandle);
 		}
 
 		protected override void Dispose( bool disposing )
@@ -66,7 +67,7 @@ namespace eNet
 			// while components exist; the finalizer path frees neither.
 			if( disposing && components != null )
 			{
-				Module1.bkj(m_ProfileDatabasePath);
+				NativeMethods.bkj(m_ProfileDatabasePath);
 				if (c_FileName != IntPtr.Zero)
 				{
 					// The buffer comes from the unmanaged heap and is freed here once; a zero

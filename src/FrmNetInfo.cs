@@ -1,9 +1,10 @@
 using System;
+using eNet.MultiLang;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Resources;
-using Alririo.Empowering.Windows.Forms;
+using Acer.Empowering.Windows.Forms;
 
 using Wlan;
 
@@ -12,14 +13,14 @@ namespace eNet
     /// <summary>
     /// Shows network connection details and owns a WlanMgr that is shut down when the form closes.
     /// </summary>
-    public class FrmNetInfo : Alririo.Empowering.Windows.Forms.Dialog
+    public class FrmNetInfo : Acer.Empowering.Windows.Forms.Dialog
     {
         private System.Windows.Forms.PictureBox pictureBox1;
         private uint helpPID;
 
-        private Alririo.Empowering.Windows.Forms.Label lblDetailInfo;
-        private Alririo.Empowering.Windows.Forms.RichTextBox RichEdit1;
-        private Alririo.Empowering.Windows.Forms.Button btnCancel;
+        private Acer.Empowering.Windows.Forms.Label lblDetailInfo;
+        private Acer.Empowering.Windows.Forms.RichTextBox RichEdit1;
+        private Acer.Empowering.Windows.Forms.Button btnCancel;
 
         private System.ComponentModel.Container components = null;
 

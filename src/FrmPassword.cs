@@ -1,18 +1,36 @@
 using System;
+using eNet.MultiLang;
 using System.Drawing;
 
 namespace eNet
 {
-	public class FrmPassword : Alririo.Empowering.Windows.Forms.Dialog
+	public class FrmPassword : Acer.Empowering.Windows.Forms.Dialog
 	{
 		private System.ComponentModel.Container components = null;
-		private Alririo.Empowering.Windows.Forms.Button btnCancel;
-		private Alririo.Empowering.Windows.Forms.Button btnOK;
-		private Alririo.Empowering.Windows.Forms.Label lblPassword;
+		private Acer.Empowering.Windows.Forms.Button btnCancel;
+		private Acer.Empowering.Windows.Forms.Button btnOK;
+		private Acer.Empowering.Windows.Forms.Label lblPassword;
 		private System.Windows.Forms.Label lblInfo;
-		private Alririo.Empowering.Windows.Forms.TextBox PasswordEdit;
+		private Acer.Empowering.Windows.Forms.TextBox PasswordEdit;
 
 		private CMultiLang m_pMultiLang;
+
+		public FrmPassword(CMultiLang MultiLangObj)
+		{
+			m_pMultiLang = MultiLangObj;
+			InitializeComponent();
+			initText();
+			initUI();
+		}
+
+		private void initText()
+		{
+			this.Text = getText("FrmPassword");
+			this.lblInfo.Text = getText("FrmPassword.lblInfo");
+			this.lblPassword.Text = getText("FrmPassword.lblPassword");
+			this.btnOK.Text = getText("FrmPassword.btnOK");
+			this.btnCancel.Text = getText("FrmPassword.btnCancel");
+		}
 
 		/// <summary>
 		/// Throws if the language object was never assigned.
@@ -43,11 +61,11 @@ namespace eNet
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(FrmPassword));
-			this.btnCancel = new Alririo.Empowering.Windows.Forms.Button();
-			this.btnOK = new Alririo.Empowering.Windows.Forms.Button();
-			this.lblPassword = new Alririo.Empowering.Windows.Forms.Label();
+			this.btnCancel = new Acer.Empowering.Windows.Forms.Button();
+			this.btnOK = new Acer.Empowering.Windows.Forms.Button();
+			this.lblPassword = new Acer.Empowering.Windows.Forms.Label();
 			this.lblInfo = new System.Windows.Forms.Label();
-			this.PasswordEdit = new Alririo.Empowering.Windows.Forms.TextBox();
+			this.PasswordEdit = new Acer.Empowering.Windows.Forms.TextBox();
 			this.SuspendLayout();
 			// 
 			// btnCancel
@@ -118,7 +136,7 @@ namespace eNet
 			this.PasswordEdit.PasswordChar = '*';
 			this.PasswordEdit.Size = new System.Drawing.Size(123, 21);
 			this.PasswordEdit.TabIndex = 0;
-			this.PasswordEdit.Text = "Jesus";
+			this.PasswordEdit.Text = "";
 			// 
 			// FrmPassword
 			// 

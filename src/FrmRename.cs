@@ -3,6 +3,7 @@
 #define PromptOverWrite
 #undef AutoGenFormLangFile
 using System;
+using eNet.MultiLang;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -105,11 +106,11 @@ namespace eNet
                     // before the element is read.
                     if (start == 0 || num >= (uint)((*(int*)((byte*)pVector + 8) - start) / 28))
                     {
-                        Module1._invalid_parameter_noinfo();
+                        NativeMethods._invalid_parameter_noinfo();
                     }
                     // Element address = start + index * 28; index 2 lies 56 bytes past the start.
                     ProfileEntry* entry = (ProfileEntry*)(*(int*)((byte*)pVector + 4) + (int)num * 28);
-                    if (string.Compare(profileName, new string(Module1.GetProfileNameChars(entry)), true) == 0)
+                    if (string.Compare(profileName, new string(NativeMethods.GetProfileNameChars(entry)), true) == 0)
                     {
                         return true;
                     }

@@ -1,27 +1,28 @@
 using System;
+using eNet.MultiLang;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Resources;
 using System.Runtime.InteropServices;
-using Alririo.Empowering.Windows.Forms;
+using Acer.Empowering.Windows.Forms;
 
 namespace eNet
 {
-	unsafe public partial class FrmSaveProfile : Alririo.Empowering.Windows.Forms.Dialog
+	unsafe public partial class FrmSaveProfile : Acer.Empowering.Windows.Forms.Dialog
 	{
 		/// <summary>
 		/// Set only by code outside this file; false until then, and returned unchanged by
 		/// isOverWrite.
 		/// </summary>
 		public bool isProfilenameOverwrite;
-		private Alririo.Empowering.Windows.Forms.Button btnYesOK;
-		private Alririo.Empowering.Windows.Forms.Button btnNoCancel;
-		private Alririo.Empowering.Windows.Forms.RadioButton RBSave2CurrProfile;
-		private Alririo.Empowering.Windows.Forms.RadioButton RBSave2NewProfile;
-		private Alririo.Empowering.Windows.Forms.Label lblProfileName;
-		private Alririo.Empowering.Windows.Forms.Label Label3;
-		private Alririo.Empowering.Windows.Forms.TextBox Edit1;
+		private Acer.Empowering.Windows.Forms.Button btnYesOK;
+		private Acer.Empowering.Windows.Forms.Button btnNoCancel;
+		private Acer.Empowering.Windows.Forms.RadioButton RBSave2CurrProfile;
+		private Acer.Empowering.Windows.Forms.RadioButton RBSave2NewProfile;
+		private Acer.Empowering.Windows.Forms.Label lblProfileName;
+		private Acer.Empowering.Windows.Forms.Label Label3;
+		private Acer.Empowering.Windows.Forms.TextBox Edit1;
 		private System.ComponentModel.Container components = null;
 
 		private CMultiLang m_pMultiLang = null;
@@ -49,7 +50,7 @@ namespace eNet
 			// Dispose only.
 			char * szPath = (char *)Marshal.AllocHGlobal(512);
 			m_ProfileDatabasePath = szPath;
-			Helper.getEnmPfDBPath(szPath);
+			NativeMethods.FormatProfileDatabasePath(szPath);
 
 			m_isOKPressed = false;
 			isShow = false;
@@ -124,13 +125,13 @@ namespace eNet
 		private void InitializeComponent()
 		{
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(FrmSaveProfile));
-			this.btnYesOK = new Alririo.Empowering.Windows.Forms.Button();
-			this.btnNoCancel = new Alririo.Empowering.Windows.Forms.Button();
-			this.RBSave2CurrProfile = new Alririo.Empowering.Windows.Forms.RadioButton();
-			this.RBSave2NewProfile = new Alririo.Empowering.Windows.Forms.RadioButton();
-			this.lblProfileName = new Alririo.Empowering.Windows.Forms.Label();
-			this.Label3 = new Alririo.Empowering.Windows.Forms.Label();
-			this.Edit1 = new Alririo.Empowering.Windows.Forms.TextBox();
+			this.btnYesOK = new Acer.Empowering.Windows.Forms.Button();
+			this.btnNoCancel = new Acer.Empowering.Windows.Forms.Button();
+			this.RBSave2CurrProfile = new Acer.Empowering.Windows.Forms.RadioButton();
+			this.RBSave2NewProfile = new Acer.Empowering.Windows.Forms.RadioButton();
+			this.lblProfileName = new Acer.Empowering.Windows.Forms.Label();
+			this.Label3 = new Acer.Empowering.Windows.Forms.Label();
+			this.Edit1 = new Acer.Empowering.Windows.Forms.TextBox();
 			this.SuspendLayout();
 			// 
 			// btnYesOK

@@ -1,11 +1,12 @@
 using System;
+using eNet.MultiLang;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Alririo.Empowering.Windows.Forms;
-using Button = Alririo.Empowering.Windows.Forms.Button;
-using TextBox = Alririo.Empowering.Windows.Forms.TextBox;
-using Label = Alririo.Empowering.Windows.Forms.Label;
+using Acer.Empowering.Windows.Forms;
+using Button = Acer.Empowering.Windows.Forms.Button;
+using TextBox = Acer.Empowering.Windows.Forms.TextBox;
+using Label = Acer.Empowering.Windows.Forms.Label;
 
 namespace eNet
 {
@@ -172,6 +173,15 @@ namespace eNet
 
 		private void initUI()
 		{
+		}
+
+		private void initText()
+		{
+			this.Text = getText("FrmSecurityCode");
+			this.lblSecurity.Text = getText("FrmSecurityCode.lblSecurity");
+			this.lblMessage.Text = getText("FrmSecurityCode.lblMessage");
+			this.btnOK.Text = getText("FrmSecurityCode.btnOK");
+			this.btnCancel.Text = getText("FrmSecurityCode.btnCancel");
 		}
 
 		/// <summary>

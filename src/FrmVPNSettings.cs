@@ -1,5 +1,6 @@
 #undef AutoGenFormLangFile
 using System;
+using eNet.MultiLang;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -203,13 +204,13 @@ namespace eNet
 
                 // The sizes and flags passed to HeapAlloc must match what GetRasConnectionData
                 // writes; the fixed byte offsets read below depend on the same layout.
-                tagRASENTRYA* RasEntry = (tagRASENTRYA*)Module1.HeapAlloc(Module1.GetProcessHeap(), 8u, 2924u);
-                tagRASCREDENTIALSA* RasCredentails = (tagRASCREDENTIALSA*)Module1.HeapAlloc(Module1.GetProcessHeap(), 12u, 540u);
+                tagRASENTRYA* RasEntry = (tagRASENTRYA*)NativeMethods.HeapAlloc(NativeMethods.GetProcessHeap(), 8u, 2924u);
+                tagRASCREDENTIALSA* RasCredentails = (tagRASCREDENTIALSA*)NativeMethods.HeapAlloc(NativeMethods.GetProcessHeap(), 12u, 540u);
                 // The selected entry name is copied to unmanaged ANSI memory and released with
                 // FreeHGlobal below.
                 sbyte* RasEntryName = (sbyte*)Marshal.StringToHGlobalAnsi(VPNList.IndexOf(VPNList.SelectedIndex)).ToPointer();
 
-                Module1.GetRasConnectionData(RasEntryName, RasEntry, RasCredentails);
+                NativeMethods.GetRasConnectionData(RasEntryName, RasEntry, RasCredentails);
 
                 this.m_pAddConnection.setType(3);
                 // Each string is read from a fixed byte offset in the native buffers, so these
@@ -220,8 +221,8 @@ namespace eNet
                 // ShowDialog blocks, so the buffers stay allocated for the whole edit.
                 this.m_pAddConnection.ShowDialog(this);
 
-                Module1.FreeRasEntry(RasEntry);
-                Module1.FreeRasCredentails(RasCredentails);
+                NativeMethods.FreeRasEntry(RasEntry);
+                NativeMethods.FreeRasCredentails(RasCredentails);
                 Marshal.FreeHGlobal(new IntPtr(RasEntryName));
                 // Cleared so OnFormClosing does not try to close a dialog that has already
                 // finished.

@@ -1,4 +1,5 @@
 using System;
+using eNet.MultiLang;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -269,7 +270,7 @@ namespace eNet
 			this.ckBoxShowChars.BackColor = this.BackColor;
 			this.ckBoxShowChars.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
 			this.ckBoxShowChars.ForeColor = System.Drawing.Color.FromArgb(((System.Byte)(3)), ((System.Byte)(62)), ((System.Byte)(104)));
-			this.ckBoxShowChars.Location = new System.Drawing.Point(109, 125);
+			this.ckBoxShowChars.Location = new System.Drawing.Point(109, 153);
 			this.ckBoxShowChars.Name = "ckBoxShowChars";
 			this.ckBoxShowChars.Size = new System.Drawing.Size(118, 18);
 			this.ckBoxShowChars.TabIndex = 3;
@@ -282,6 +283,8 @@ namespace eNet
 			this.CaptionIcon = ((System.Drawing.Bitmap)(resources.GetObject("$this.CaptionIcon")));
 			this.ClientSize = new System.Drawing.Size(440, 216);
 			this.Controls.Add(this.ckBoxShowChars);
+			this.Controls.Add(this.EditConfirm);
+			this.Controls.Add(this.lblConfirm);
 			this.Controls.Add(this.EditNetworkKey);
 			this.Controls.Add(this.lblNetworkKey);
 			this.Controls.Add(this.lblDescription);
@@ -366,6 +369,40 @@ namespace eNet
             { 
 				m_bKeyIsHex = true; 
             }
+		}
+
+		private void initText()
+		{
+			this.Text = getText("FrmWEP");
+			this.lblDescription.Text = getText("FrmWEP.lblDescription");
+			this.lblNetworkKey.Text = getText("FrmWEP.lblNetworkKey");
+			this.lblConfirm.Text = getText("FrmWEP.lblConfirm");
+			this.ckBoxShowChars.Text = getText("FrmWEP.ckBoxShowChars");
+			this.btnOK.Text = getText("FrmWEP.btnOK");
+			this.btnCancel.Text = getText("FrmWEP.btnCancel");
+			this.btnOther.Text = getText("FrmWEP.btnOther");
+		}
+
+		/// <summary>
+		/// The key and its confirmation must be equal, and the key is 5 or 13 characters, or 10 or
+		/// 26 hexadecimal digits; otherwise a message says why and the dialog stays open.
+		/// </summary>
+		private void btnOK_Click(object sender, System.EventArgs e)
+		{
+			string key = this.EditNetworkKey.Text;
+			string error = null;
+			if (key != this.EditConfirm.Text)
+				error = "FrmWEP.msgKeyMismatch";
+			else if (key.Length != 5 && key.Length != 13 && !(m_bKeyIsHex && (key.Length == 10 || key.Length == 26)))
+				error = "FrmWEP.msgKeyLength";
+			if (error != null)
+			{
+				m_pfrmMessage = new FrmMessage(m_pMultiLang, getText("FrmWEP"), getText(error), false);
+				m_pfrmMessage.ShowDialog(this);
+				m_pfrmMessage = null;
+				return;
+			}
+			DialogResult = DialogResult.OK;
 		}
 
 		private void FrmWEP_Load(object sender, System.EventArgs e)

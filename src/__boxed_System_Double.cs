@@ -1,5 +1,5 @@
 using System;
-[System.Runtime.CompilerServices.RequiredAttributeAttribute(typeof(__boxed_System_Double ))]
+
 class __boxed_System_Double
 {
 	/// <summary>

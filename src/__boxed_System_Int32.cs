@@ -1,6 +1,6 @@
 using System;
 
-[System.Runtime.CompilerServices.RequiredAttributeAttribute(typeof(__boxed_System_Int32))]
+
 class __boxed_System_Int32
 {
 	/// <summary>

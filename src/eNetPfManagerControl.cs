@@ -1,4 +1,5 @@
 using System;
+using eNet.MultiLang;
 using System.Drawing;
 using System.Windows.Forms;
 using Acer.Empowering.Windows.Forms;

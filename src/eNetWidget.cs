@@ -1,4 +1,5 @@
 using System;
+using eNet.MultiLang;
 using System.ComponentModel;
 using System.Drawing;
 using System.Runtime.CompilerServices;

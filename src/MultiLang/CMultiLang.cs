@@ -4,12 +4,12 @@ namespace eNet.MultiLang
 {
    public partial class CMultiLang
    {  public CMultiLang(String   filePath)
-      {    handle   =  Module.NewMultiLangHandle(filePath);
-	       Module._controlfp(0xFFFFFFFB,0x0008001F);
+      {    handle   =  NativeMethods.NewMultiLangHandle(filePath);
+	       NativeMethods._controlfp(0xFFFFFFFB,0x0008001F);
       }
       public String getInstallPath()
       {
-         return Module.apd();
+         return NativeMethods.apd();
       
       }
       public int getHandle()

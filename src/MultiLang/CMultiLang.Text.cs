@@ -1,0 +1,28 @@
+using System;
+using System.IO;
+
+namespace eNet.MultiLang
+{
+   public partial class CMultiLang
+   {
+      /// <summary>
+      /// Opens Lang/English.lng in the install folder.
+      /// </summary>
+      public CMultiLang() : this(Path.Combine(NativeMethods.apd(), "Lang", "English.lng"))
+      {
+      }
+
+      public String getText(String tag)
+      {
+         return NativeMethods.GetMultiLangText(handle, tag);
+      }
+
+      /// <summary>
+      /// Releases the language table.
+      /// </summary>
+      public void Finalize()
+      {
+         NativeMethods.FreeMultiLangHandle(handle);
+      }
+   }
+}

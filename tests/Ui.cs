@@ -1,0 +1,70 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using eNet;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace eNet.Tests
+{
+    /// <summary>
+    /// Test helpers: the module's settings folder, private fields, and answers to message dialogs.
+    /// The README's test command runs the tests with a temporary HOME and XDG_CONFIG_HOME.
+    /// </summary>
+    public static class Ui
+    {
+        /// <summary>The application-data folder of the module, emptied.</summary>
+        public static string CleanAppData()
+        {
+            string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "eNet");
+            if (Directory.Exists(dir))
+                Directory.Delete(dir, true);
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        public static T Get<T>(object owner, string field)
+        {
+            for (Type t = owner.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+                if (f != null)
+                    return (T)f.GetValue(owner);
+            }
+            throw new MissingFieldException(owner.GetType().Name, field);
+        }
+
+        public static object Call(object owner, string method, params object[] args)
+        {
+            return owner.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
+        }
+
+        /// <summary>
+        /// Answers each message dialog that opens while action runs with the given result, and
+        /// returns the texts they showed.
+        /// </summary>
+        public static string[] Answer(DialogResult answer, Action action)
+        {
+            var seen = new System.Collections.Generic.List<string>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    if (f is FrmMessage && f.Visible)
+                    {
+                        seen.Add(Get<Label>(f, "lblMessage").Text);
+                        f.DialogResult = answer;
+                        break;
+                    }
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Dispose(); }
+            return seen.ToArray();
+        }
+    }
+}
