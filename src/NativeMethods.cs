@@ -83,6 +83,23 @@ namespace eNet
             CRuntime._invalid_parameter_noinfo();
         }
 
+        /// <summary>
+        /// Writes the profile database's path, application data/eNet/Profile.db, as a wide string
+        /// into path (at least 512 bytes).
+        /// </summary>
+        public static void FormatProfileDatabasePath(char* path)
+        {
+            string db = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "eNet", "Profile.db");
+            fixed (char* src = db)
+                wcscpy_s(path, 256, src);
+        }
+
+        /// <summary>The same path; the log file is not used for it.</summary>
+        public static void FormatProfileDatabasePath(char* path, string logFile)
+        {
+            FormatProfileDatabasePath(path);
+        }
+
         /// <summary>The folder of the running assembly.</summary>
         public static string apd()
         {

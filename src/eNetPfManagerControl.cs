@@ -26,7 +26,7 @@ namespace eNet
         private CMultiLang m_pMultiLang;
         int myhandle;
         uint helpPID;
-        WELVODEX_PROFILE* profile;
+        ALRIRIO_ENM_PROFILE* profile;
         bool editActiveProfile;
         Rectangle workingArea;
         FrmPfWizard m_pNewProfileWizard;
@@ -63,7 +63,7 @@ namespace eNet
             this.initUI();
             // Raw native block of 32268 bytes shared by the wizard callbacks; its first bytes are
             // read as the wide-char profile name.
-            this.profile = (WELVODEX_PROFILE*)NativeMethods.operator_new((uint)32268);
+            this.profile = (ALRIRIO_ENM_PROFILE*)NativeMethods.operator_new((uint)32268);
             // hwdMainUI has not been set by this point, so this message goes to whatever window
             // handle the field holds.
             getActiveProfileName();
@@ -218,7 +218,7 @@ namespace eNet
                 {
                     if (sender2.isProfilenameOverwrite())
                     {
-                        WELVODEX_PROFILE* profilePtr = profile;
+                        ALRIRIO_ENM_PROFILE* profilePtr = profile;
                         // Overwrite path: the profile's own leading name acts as the key, so the
                         // existing entry is replaced in place and no new list item is added.
                         m_pPfMgrAPI.modifyProfileData(m_ProfileDatabasePath, (char*)profilePtr, profilePtr);
