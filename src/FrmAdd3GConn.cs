@@ -140,7 +140,7 @@ namespace eNet
 
             // The APN lookup takes a wide string, so the name is marshalled again instead of
             // reusing the ANSI copy.
-            IntPtr pSzConnName = System.Runtime.InteropServices.Marshal.StringToHGlobalAuto(szConnName);
+            IntPtr pSzConnName = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(szConnName);
             char* szwConnName = (char*)(void*)pSzConnName;
             this.tboxAPN.Text = new string(this.m_pPfMgrAPI.get3GAPN(this.m_ProfileDatabasePath, szwConnName));
             IntPtr pswzTemp = new IntPtr((void*)szwConnName);
@@ -621,6 +621,59 @@ namespace eNet
         {
             this.btnDiscover.Visible = false;
             this.lblAddModem.Visible = false;
+        }
+
+        private void initText()
+        {
+            this.Text = getText("FrmAdd3GConn");
+            this.lblConnType.Text = getText("FrmAdd3GConn.lblConnType");
+            this.rdbtn3G.Text = getText("FrmAdd3GConn.rdbtn3G");
+            this.rdbtnGPRS.Text = getText("FrmAdd3GConn.rdbtnGPRS");
+            this.lblConnName.Text = getText("FrmAdd3GConn.lblConnName");
+            this.lblModemSelection.Text = getText("FrmAdd3GConn.lblModemSelection");
+            this.lblSelectModem.Text = getText("FrmAdd3GConn.lblSelectModem");
+            this.lblAddModem.Text = getText("FrmAdd3GConn.lblAddModem");
+            this.btnDiscover.Text = getText("FrmAdd3GConn.btnDiscover");
+            this.lblAccountInfo.Text = getText("FrmAdd3GConn.lblAccountInfo");
+            this.lblUsername.Text = getText("FrmAdd3GConn.lblUsername");
+            this.lblPassword.Text = getText("FrmAdd3GConn.lblPassword");
+            this.ckBoxShowChars.Text = getText("FrmAdd3GConn.ckBoxShowChars");
+            this.lblPhoneNumber.Text = getText("FrmAdd3GConn.lblPhoneNumber");
+            this.lblAPN.Text = getText("FrmAdd3GConn.lblAPN");
+            this.btnOK.Text = getText("FrmAdd3GConn.btnOK");
+            this.btnCancel.Text = getText("FrmAdd3GConn.btnCancel");
+        }
+
+        private void tboxPhoneNumber_TextChanged(object sender, EventArgs e)
+        {
+            this.btnOK.Enabled = isValid(this.tboxPhoneNumber.Text);
+        }
+
+        /// <summary>
+        /// An empty name, no modem chosen or, when adding, a name the phonebook has already gives
+        /// a message and the dialog stays. Otherwise the 3G entry is written (the modem as its
+        /// device) and the APN is kept under the connection name.
+        /// </summary>
+        private unsafe void btnOK_Click(object sender, EventArgs e)
+        {
+            string error = null;
+            if (this.tboxConnName.Text.Length == 0)
+                error = "FrmAdd3GConn.msgEmptyName";
+            else if (this.cboxModemName.SelectedIndex == -1)
+                error = "FrmAdd3GConn.msgNoModem";
+            else if (mode == 0 && NativeMethods.IsRasConnectionExist(this.tboxConnName.Text))
+                error = "FrmAdd3GConn.msgNameExists";
+            if (error != null)
+            {
+                m_pMessageForm = new FrmMessage(m_pMultiLang, getText("FrmAdd3GConn"), getText(error), false);
+                m_pMessageForm.ShowDialog(this);
+                m_pMessageForm = null;
+                return;
+            }
+            NativeMethods.SetRasConnectionData(this.tboxConnName.Text, RasEntryType.Cellular, this.tboxPhoneNumber.Text, this.cboxModemName.SelectedItem.ToString(), this.tboxUsername.Text, this.tboxPassword.Text);
+            fixed (char* szwConnName = this.tboxConnName.Text, szwAPN = this.tboxAPN.Text)
+                this.m_pPfMgrAPI.set3GAPN(this.m_ProfileDatabasePath, szwConnName, szwAPN);
+            this.DialogResult = DialogResult.OK;
         }
 
         private void btnDiscover_Click(object sender, EventArgs e)

@@ -40,9 +40,69 @@ namespace eNet
 		
 		private FrmMessage m_pMessageForm = null;
 
+		public FrmAddRASConn(CMultiLang MultiLangObj)
+		{
+			m_pMultiLang = MultiLangObj;
+			InitializeComponent();
+		}
+
 		public	String	getText(String tag)
 		{
 			return m_pMultiLang.getText(tag);
+		}
+
+		private void initText()
+		{
+			this.Text = getText("FrmAddRASConn");
+			this.lblName.Text = getText("FrmAddRASConn.lblName");
+			this.lblMemo.Text = getText("FrmAddRASConn.lblMemo");
+			this.lblUsername.Text = getText("FrmAddRASConn.lblUsername");
+			this.lblPassword.Text = getText("FrmAddRASConn.lblPassword");
+			this.btnAdvanced.Text = getText("FrmAddRASConn.btnAdvanced");
+			this.btnOK.Text = getText("FrmAddRASConn.btnOK");
+			this.btnCancel.Text = getText("FrmAddRASConn.btnCancel");
+		}
+
+		/// <summary>0 adds an entry, 1 modifies the entry whose data SetConnectionData gave.</summary>
+		public void SetMode(int Mode)
+		{
+			m_Mode = Mode;
+		}
+
+		/// <summary>What the Load handler puts into the boxes: name, host or number, user, password.</summary>
+		public void SetConnectionData(string ConnectionName, string Memo, string UserName, string Password)
+		{
+			m_ConnectionName = ConnectionName;
+			m_Memo = Memo;
+			m_UserName = UserName;
+			m_Password = Password;
+		}
+
+		private void clearTextBox()
+		{
+			EditName.Text = "";
+			EditMemo.Text = "";
+			EditUsername.Text = "";
+			MaskEditPassword.Text = "";
+		}
+
+		/// <summary>
+		/// Adding a name the phonebook has already gives a message and the dialog stays. Otherwise
+		/// the entry is written, or in modify mode rewritten: dial-up (type 2) or VPN (types 1 and
+		/// 3), with the host or number, user and password of the boxes.
+		/// </summary>
+		private void btnOK_Click(object sender, System.EventArgs e)
+		{
+			if (0 == m_Mode && NativeMethods.IsRasConnectionExist(EditName.Text))
+			{
+				m_pMessageForm = new FrmMessage(m_pMultiLang, getText("FrmAddRASConn"), getText("FrmAddRASConn.msgNameExists"), false);
+				m_pMessageForm.ShowDialog(this);
+				m_pMessageForm = null;
+				return;
+			}
+			NativeMethods.SetRasConnectionData(EditName.Text, m_Type == 2 ? RasEntryType.DialUp : RasEntryType.VPN, EditMemo.Text, "", EditUsername.Text, MaskEditPassword.Text);
+			isOK = true;
+			this.Close();
 		}
 
 		public bool GetisOK()

@@ -47,6 +47,270 @@ namespace eNet
 
         private FrmAddRASConn m_pAddConnection = null;
 
+        public const string VPNKey = @"Software\eNet\VPN";
+
+        public FrmVPNSettings(CMultiLang MultiLangObj)
+        {
+            m_pMultiLang = MultiLangObj;
+            InitializeComponent();
+            initText();
+            initUI();
+        }
+
+        private void InitializeComponent()
+        {
+            System.Drawing.Color foreColor = System.Drawing.Color.FromArgb(3, 62, 104);
+            System.Drawing.Color panelColor = System.Drawing.Color.FromArgb(194, 207, 218);
+            System.Drawing.Font font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
+            System.Drawing.Font boldFont = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Pixel);
+            this.panel1 = new Acer.Empowering.Windows.Forms.Panel();
+            this.CBenableVPN = new Acer.Empowering.Windows.Forms.CheckBox();
+            this.pictureBox8 = new System.Windows.Forms.PictureBox();
+            this.RBMSVPNProgram = new Acer.Empowering.Windows.Forms.RadioButton();
+            this.lblRASVPN = new Acer.Empowering.Windows.Forms.Label();
+            this.VPNList = new Acer.Empowering.Windows.Forms.RadioListBox();
+            this.btnVPNAdd = new Acer.Empowering.Windows.Forms.Button();
+            this.btnVPNEdit = new Acer.Empowering.Windows.Forms.Button();
+            this.btnVPNRemove = new Acer.Empowering.Windows.Forms.Button();
+            this.RBVPNProgram = new Acer.Empowering.Windows.Forms.RadioButton();
+            this.lblVPNLocation = new Acer.Empowering.Windows.Forms.Label();
+            this.VPNProgram = new Acer.Empowering.Windows.Forms.TextBox();
+            this.btnSelectVPN = new Acer.Empowering.Windows.Forms.Button();
+            this.btnOK = new Acer.Empowering.Windows.Forms.Button();
+            this.btnCancel = new Acer.Empowering.Windows.Forms.Button();
+            this.OpenDialog_Program1 = new System.Windows.Forms.OpenFileDialog();
+            this.panel1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // panel1
+            // 
+            this.panel1.BackColor = panelColor;
+            this.panel1.Controls.Add(this.CBenableVPN);
+            this.panel1.Controls.Add(this.pictureBox8);
+            this.panel1.Controls.Add(this.RBMSVPNProgram);
+            this.panel1.Controls.Add(this.lblRASVPN);
+            this.panel1.Controls.Add(this.VPNList);
+            this.panel1.Controls.Add(this.btnVPNAdd);
+            this.panel1.Controls.Add(this.btnVPNEdit);
+            this.panel1.Controls.Add(this.btnVPNRemove);
+            this.panel1.Controls.Add(this.RBVPNProgram);
+            this.panel1.Controls.Add(this.lblVPNLocation);
+            this.panel1.Controls.Add(this.VPNProgram);
+            this.panel1.Controls.Add(this.btnSelectVPN);
+            this.panel1.Location = new System.Drawing.Point(11, 44);
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(446, 326);
+            this.panel1.TabIndex = 0;
+            // 
+            // CBenableVPN
+            // 
+            this.CBenableVPN.BackColor = panelColor;
+            this.CBenableVPN.Font = boldFont;
+            this.CBenableVPN.AutoResize = true;
+            this.CBenableVPN.ForeColor = foreColor;
+            this.CBenableVPN.Location = new System.Drawing.Point(16, 14);
+            this.CBenableVPN.Name = "CBenableVPN";
+            this.CBenableVPN.Size = new System.Drawing.Size(120, 20);
+            this.CBenableVPN.TabIndex = 0;
+            this.CBenableVPN.CheckedChanged += new System.EventHandler(this.CBenableVPN_CheckedChanged);
+            // 
+            // pictureBox8
+            // 
+            this.pictureBox8.BackColor = System.Drawing.Color.White;
+            this.pictureBox8.Location = new System.Drawing.Point(140, 24);
+            this.pictureBox8.Name = "pictureBox8";
+            this.pictureBox8.Size = new System.Drawing.Size(250, 2);
+            this.pictureBox8.TabStop = false;
+            // 
+            // RBMSVPNProgram
+            // 
+            this.RBMSVPNProgram.AutoResize = true;
+            this.RBMSVPNProgram.BackColor = panelColor;
+            this.RBMSVPNProgram.Font = font;
+            this.RBMSVPNProgram.ForeColor = foreColor;
+            this.RBMSVPNProgram.Location = new System.Drawing.Point(32, 46);
+            this.RBMSVPNProgram.Name = "RBMSVPNProgram";
+            this.RBMSVPNProgram.TabIndex = 1;
+            this.RBMSVPNProgram.CheckedChanged += new System.EventHandler(this.RBMSVPNProgram_CheckedChanged);
+            // 
+            // lblRASVPN
+            // 
+            this.lblRASVPN.AutoSize = true;
+            this.lblRASVPN.BackColor = panelColor;
+            this.lblRASVPN.Font = font;
+            this.lblRASVPN.ForeColor = foreColor;
+            this.lblRASVPN.Location = new System.Drawing.Point(48, 74);
+            this.lblRASVPN.Name = "lblRASVPN";
+            // 
+            // VPNList
+            // 
+            this.VPNList.Font = font;
+            this.VPNList.ForeColor = foreColor;
+            this.VPNList.Location = new System.Drawing.Point(48, 96);
+            this.VPNList.Name = "VPNList";
+            this.VPNList.Size = new System.Drawing.Size(250, 116);
+            this.VPNList.TabIndex = 2;
+            this.VPNList.SelectedIndexChanged += new System.EventHandler(this.VPNList_SelectedIndexChanged);
+            // 
+            // btnVPNAdd
+            // 
+            this.btnVPNAdd.AutoResizeWithText = true;
+            this.btnVPNAdd.Font = boldFont;
+            this.btnVPNAdd.Location = new System.Drawing.Point(312, 96);
+            this.btnVPNAdd.Name = "btnVPNAdd";
+            this.btnVPNAdd.Size = new System.Drawing.Size(105, 26);
+            this.btnVPNAdd.TabIndex = 3;
+            this.btnVPNAdd.Click += new System.EventHandler(this.btnVPNAdd_Click);
+            // 
+            // btnVPNEdit
+            // 
+            this.btnVPNEdit.AutoResizeWithText = true;
+            this.btnVPNEdit.Font = boldFont;
+            this.btnVPNEdit.Location = new System.Drawing.Point(312, 128);
+            this.btnVPNEdit.Name = "btnVPNEdit";
+            this.btnVPNEdit.Size = new System.Drawing.Size(105, 26);
+            this.btnVPNEdit.TabIndex = 4;
+            this.btnVPNEdit.Click += new System.EventHandler(this.btnVPNEdit_Click);
+            // 
+            // btnVPNRemove
+            // 
+            this.btnVPNRemove.AutoResizeWithText = true;
+            this.btnVPNRemove.Font = boldFont;
+            this.btnVPNRemove.Location = new System.Drawing.Point(312, 160);
+            this.btnVPNRemove.Name = "btnVPNRemove";
+            this.btnVPNRemove.Size = new System.Drawing.Size(105, 26);
+            this.btnVPNRemove.TabIndex = 5;
+            this.btnVPNRemove.Click += new System.EventHandler(this.btnVPNRemove_Click);
+            // 
+            // RBVPNProgram
+            // 
+            this.RBVPNProgram.AutoResize = true;
+            this.RBVPNProgram.BackColor = panelColor;
+            this.RBVPNProgram.Font = font;
+            this.RBVPNProgram.ForeColor = foreColor;
+            this.RBVPNProgram.Location = new System.Drawing.Point(32, 228);
+            this.RBVPNProgram.Name = "RBVPNProgram";
+            this.RBVPNProgram.TabIndex = 6;
+            this.RBVPNProgram.CheckedChanged += new System.EventHandler(this.RBVPNProgram_CheckedChanged);
+            // 
+            // lblVPNLocation
+            // 
+            this.lblVPNLocation.AutoSize = true;
+            this.lblVPNLocation.BackColor = panelColor;
+            this.lblVPNLocation.Font = font;
+            this.lblVPNLocation.ForeColor = foreColor;
+            this.lblVPNLocation.Location = new System.Drawing.Point(48, 259);
+            this.lblVPNLocation.Name = "lblVPNLocation";
+            // 
+            // VPNProgram
+            // 
+            this.VPNProgram.Font = font;
+            this.VPNProgram.ForeColor = foreColor;
+            this.VPNProgram.Location = new System.Drawing.Point(120, 256);
+            this.VPNProgram.MaxLength = 259;
+            this.VPNProgram.Name = "VPNProgram";
+            this.VPNProgram.Size = new System.Drawing.Size(297, 21);
+            this.VPNProgram.TabIndex = 7;
+            // 
+            // btnSelectVPN
+            // 
+            this.btnSelectVPN.AutoResizeWithText = true;
+            this.btnSelectVPN.Font = boldFont;
+            this.btnSelectVPN.Location = new System.Drawing.Point(312, 286);
+            this.btnSelectVPN.Name = "btnSelectVPN";
+            this.btnSelectVPN.Size = new System.Drawing.Size(105, 26);
+            this.btnSelectVPN.TabIndex = 8;
+            this.btnSelectVPN.Click += new System.EventHandler(this.btnSelectVPN_Click);
+            // 
+            // btnOK
+            // 
+            this.btnOK.AutoResizeWithText = true;
+            this.btnOK.Font = boldFont;
+            this.btnOK.Location = new System.Drawing.Point(242, 380);
+            this.btnOK.Name = "btnOK";
+            this.btnOK.Size = new System.Drawing.Size(105, 26);
+            this.btnOK.TabIndex = 1;
+            this.btnOK.Click += new System.EventHandler(this.btnOK_Click);
+            // 
+            // btnCancel
+            // 
+            this.btnCancel.AutoResizeWithText = true;
+            this.btnCancel.Font = boldFont;
+            this.btnCancel.Location = new System.Drawing.Point(352, 380);
+            this.btnCancel.Name = "btnCancel";
+            this.btnCancel.Size = new System.Drawing.Size(105, 26);
+            this.btnCancel.TabIndex = 2;
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
+            // 
+            // OpenDialog_Program1
+            // 
+            this.OpenDialog_Program1.CheckFileExists = true;
+            // 
+            // FrmVPNSettings
+            // 
+            this.ClientSize = new System.Drawing.Size(468, 416);
+            this.Controls.Add(this.btnCancel);
+            this.Controls.Add(this.btnOK);
+            this.Controls.Add(this.panel1);
+            this.Font = font;
+            this.Name = "FrmVPNSettings";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
+            this.panel1.ResumeLayout(false);
+            this.panel1.PerformLayout();
+            this.ResumeLayout(false);
+        }
+
+        private void initText()
+        {
+            this.caption = getText("FrmVPNSettings");
+            this.Text = caption;
+            this.CBenableVPN.Text = getText("FrmVPNSettings.CBenableVPN");
+            this.RBMSVPNProgram.Text = getText("FrmVPNSettings.RBMSVPNProgram");
+            this.lblRASVPN.Text = getText("FrmVPNSettings.lblRASVPN");
+            this.btnVPNAdd.Text = getText("FrmVPNSettings.btnVPNAdd");
+            this.btnVPNEdit.Text = getText("FrmVPNSettings.btnVPNEdit");
+            this.btnVPNRemove.Text = getText("FrmVPNSettings.btnVPNRemove");
+            this.RBVPNProgram.Text = getText("FrmVPNSettings.RBVPNProgram");
+            this.lblVPNLocation.Text = getText("FrmVPNSettings.lblVPNLocation");
+            this.btnSelectVPN.Text = getText("FrmVPNSettings.btnSelectVPN");
+            this.btnOK.Text = getText("FrmVPNSettings.btnOK");
+            this.btnCancel.Text = getText("FrmVPNSettings.btnCancel");
+            this.OpenDialog_Program1.Filter = getText("FrmVPNSettings.OpenDialog_Program1");
+        }
+
+        /// <summary>
+        /// Fills the entry list and selects the chosen entry, then puts the check box and the radio
+        /// buttons into the saved state through their handlers, which also set what is enabled
+        /// (Edit and Remove by the selection). The enable handler runs even when the box keeps its
+        /// state, so a page with VPN off starts disabled.
+        /// </summary>
+        private void initPage()
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(VPNKey))
+            {
+                this.VPNProgram.Text = (string)key.GetValue("ProgramPath", "");
+                initVPNList();
+                this.VPNList.SelectedIndex = this.VPNList.Items.IndexOf((string)key.GetValue("Entry", ""));
+                this.CBenableVPN.Checked = (int)key.GetValue("Enabled", 0) != 0;
+                CBenableVPN_CheckedChanged(this.CBenableVPN, EventArgs.Empty);
+                if (this.CBenableVPN.Checked && (int)key.GetValue("UseProgram", 0) != 0)
+                    this.RBVPNProgram.Checked = true;
+            }
+        }
+
+        /// <summary>
+        /// The phonebook's VPN entries by name; no entry is selected. The selection is dropped
+        /// before the list is cleared so its handler turns Edit and Remove off (Mono's Clear does
+        /// not raise SelectedIndexChanged).
+        /// </summary>
+        private void initVPNList()
+        {
+            this.VPNList.SelectedIndex = -1;
+            this.VPNList.Clear();
+            foreach (string name in NativeMethods.GetRasConnectionNames(RasEntryType.VPN))
+                this.VPNList.Add(name);
+        }
+
         /// <summary>
         /// Disposes the form directly instead of going through Close, so OnFormClosing and its
         /// cleanup of child dialogs do not run here.
@@ -176,6 +440,41 @@ namespace eNet
         private void btnCancel_Click(object sender, EventArgs e)
         {
             this.Close();
+        }
+
+        /// <summary>Saves whether VPN is on, which way it starts, the program and the chosen entry.</summary>
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(VPNKey))
+            {
+                key.SetValue("Enabled", this.CBenableVPN.Checked ? 1 : 0);
+                key.SetValue("UseProgram", this.RBVPNProgram.Checked ? 1 : 0);
+                key.SetValue("ProgramPath", this.VPNProgram.Text);
+                key.SetValue("Entry", this.VPNList.SelectedIndex != -1 ? VPNList.IndexOf(VPNList.SelectedIndex) : "");
+            }
+            this.DialogResult = DialogResult.OK;
+            this.Close();
+        }
+
+        private void btnVPNRemove_Click(object sender, EventArgs e)
+        {
+            if (VPNList.SelectedIndex != -1)
+            {
+                m_pMessageForm = new FrmMessage(m_pMultiLang, caption, getText("FrmVPNSettings.msgRemove"), true);
+                DialogResult r = m_pMessageForm.ShowDialog(this);
+                m_pMessageForm = null;
+                if (r == DialogResult.Yes)
+                {
+                    NativeMethods.DeleteRasConnection(VPNList.IndexOf(VPNList.SelectedIndex));
+                    initVPNList();
+                }
+            }
+        }
+
+        private void btnSelectVPN_Click(object sender, EventArgs e)
+        {
+            if (this.OpenDialog_Program1.ShowDialog(this) == DialogResult.OK)
+                this.VPNProgram.Text = this.OpenDialog_Program1.FileName;
         }
 
         private void VPNList_SelectedIndexChanged(object sender, EventArgs e)
