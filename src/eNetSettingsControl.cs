@@ -3,6 +3,7 @@ using eNet.MultiLang;
 using System.Drawing;
 using System.Windows.Forms;
 using Acer.Empowering.Windows.Forms;
+using Microsoft.Win32;
 
 namespace eNet
 {
@@ -18,6 +19,59 @@ namespace eNet
         protected FrmVPNSettings m_pVPNSetting;
         protected FrmNetInfo m_pFrmNetInfo;
 
+
+        public eNetSettingsControl()
+        {
+            m_pMultiLang = new CMultiLang();
+            InitializeComponent();
+            initText();
+            initUI();
+            LoadRegistry();
+        }
+
+        private void initText()
+        {
+            this.basic.Text = getText("eNetSettingsControl.basic");
+            this.network.Text = getText("eNetSettingsControl.network");
+            this.tabCCXv4.Text = getText("eNetSettingsControl.tabCCXv4");
+            this.AutoRun.Text = getText("eNetSettingsControl.AutoRun");
+            this.AutoSwitch.Text = getText("eNetSettingsControl.AutoSwitch");
+            this.lblAutoAssociation.Text = getText("eNetSettingsControl.lblAutoAssociation");
+            this.Label4.Text = getText("eNetSettingsControl.Label4");
+            this.UseSSO.Text = getText("eNetSettingsControl.UseSSO");
+            this.lblNetInfo.Text = getText("eNetSettingsControl.lblNetInfo");
+            this.btnNetInfo.Text = getText("eNetSettingsControl.btnNetInfo");
+            this.lblnetCards.Text = getText("eNetSettingsControl.lblnetCards");
+            this.Label5.Text = getText("eNetSettingsControl.Label5");
+            this.lblWiredNIC.Text = getText("eNetSettingsControl.lblWiredNIC");
+            this.lblWirelessNIC.Text = getText("eNetSettingsControl.lblWirelessNIC");
+            this.btnSetting.Text = getText("eNetSettingsControl.btnSetting");
+            this.btnSetting1.Text = getText("eNetSettingsControl.btnSetting");
+            this.lblVPN.Text = getText("eNetSettingsControl.lblVPN");
+            this.btnVPNSetting.Text = getText("eNetSettingsControl.btnVPNSetting");
+            this.lblCCXv4.Text = getText("eNetSettingsControl.lblCCXv4");
+            this.lblConfigCCXv4.Text = getText("eNetSettingsControl.lblConfigCCXv4");
+            this.btnCCXv4Settings.Text = getText("eNetSettingsControl.btnCCXv4Settings");
+            this.lblAIDGroup.Text = getText("eNetSettingsControl.lblAIDGroup");
+            this.lblConfigAID.Text = getText("eNetSettingsControl.lblConfigAID");
+            this.btnAIDGroup.Text = getText("eNetSettingsControl.btnAIDGroup");
+        }
+
+        /// <summary>
+        /// AutoRun, AutoSwitch, AutoAssociation and UseSSO (0 or 1) from
+        /// HKEY_CURRENT_USER\Software\eNet; a missing value leaves its box unchecked.
+        /// </summary>
+        private void LoadRegistry()
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(@"Software\eNet"))
+            {
+                this.AutoRun.Checked = (int)key.GetValue("AutoRun", 0) == 1;
+                this.AutoSwitch.Checked = (int)key.GetValue("AutoSwitch", 0) == 1;
+                this.AutoAssociation.Checked = (int)key.GetValue("AutoAssociation", 0) == 1;
+                this.UseSSO.Checked = (int)key.GetValue("UseSSO", 0) == 1;
+            }
+            m_preSSOValue = this.UseSSO.Checked;
+        }
 
         public void ClosePage()
         {
@@ -165,10 +219,33 @@ namespace eNet
 
         private void btnCCXv4Settings_Click(object sender, EventArgs e)
         {
+            FrmCCXv4Settings frm = new FrmCCXv4Settings();
+            frm.ShowDialog(this);
         }
 
+        /// <summary>
+        /// The groups kept as the multi-string AIDGroups under ...\eNet\CCXv4 go to the dialog;
+        /// on OK its new name is added and saved.
+        /// </summary>
         private void btnAIDGroup_Click(object sender, EventArgs e)
         {
+            ACER_AID_GROUP groups = new ACER_AID_GROUP();
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(FrmCCXv4Settings.CCXv4Key))
+            {
+                string[] names = (string[])key.GetValue("AIDGroups", new string[0]);
+                foreach (string name in names)
+                    groups.addName(name);
+                FrmAddAIDGroup frm = new FrmAddAIDGroup(&groups);
+                frm.setCaption(getText("eNetSettingsControl.AIDGroupCaption"));
+                frm.setTitle(getText("eNetSettingsControl.AIDGroupTitle"));
+                if (frm.ShowDialog(this) == DialogResult.OK)
+                {
+                    string[] added = new string[names.Length + 1];
+                    names.CopyTo(added, 0);
+                    added[names.Length] = frm.getGroupName();
+                    key.SetValue("AIDGroups", added, RegistryValueKind.MultiString);
+                }
+            }
         }
 
     }

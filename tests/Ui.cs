@@ -42,21 +42,18 @@ namespace eNet.Tests
         }
 
         /// <summary>
-        /// Answers each message dialog that opens while action runs with the given result, and
-        /// returns the texts they showed.
+        /// Runs action; each modal dialog that opens meanwhile is handed to handle, which closes it.
         /// </summary>
-        public static string[] Answer(DialogResult answer, Action action)
+        public static void Modal(Action action, Action<Form> handle)
         {
-            var seen = new System.Collections.Generic.List<string>();
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
                 foreach (Form f in Application.OpenForms)
                 {
-                    if (f is FrmMessage && f.Visible)
+                    if (f.Modal && f.Visible)
                     {
-                        seen.Add(Get<Label>(f, "lblMessage").Text);
-                        f.DialogResult = answer;
+                        handle(f);
                         break;
                     }
                 }
@@ -64,6 +61,20 @@ namespace eNet.Tests
             timer.Start();
             try { action(); }
             finally { timer.Dispose(); }
+        }
+
+        /// <summary>
+        /// Answers each message dialog that opens while action runs with the given result, and
+        /// returns the texts they showed.
+        /// </summary>
+        public static string[] Answer(DialogResult answer, Action action)
+        {
+            var seen = new System.Collections.Generic.List<string>();
+            Modal(action, f =>
+            {
+                seen.Add(Get<Label>(f, "lblMessage").Text);
+                f.DialogResult = answer;
+            });
             return seen.ToArray();
         }
     }
