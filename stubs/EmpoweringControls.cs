@@ -34,6 +34,7 @@ namespace Acer.Empowering.Windows.Forms
         }
     }
 
+    /// <summary>A skinned button: its face has its own colour; BackColor is the colour around it.</summary>
     public class Button : System.Windows.Forms.Button
     {
         public bool AutoResizeWithText { get; set; }
@@ -44,8 +45,19 @@ namespace Acer.Empowering.Windows.Forms
         public Button()
         {
             ForeColor = Color.White;
-            BackColor = Color.FromArgb(33, 105, 160);
-            FlatStyle = FlatStyle.Flat;
+            DisableTextColor = Color.FromArgb(168, 168, 168);
+        }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            e.Graphics.Clear(Parent != null ? Parent.BackColor : BackColor);
+            Rectangle face = new Rectangle(0, 0, Width - 1, Height - 1);
+            using (Brush brush = new SolidBrush(Enabled ? Color.FromArgb(33, 105, 160) : Color.FromArgb(110, 130, 150)))
+                e.Graphics.FillRectangle(brush, face);
+            e.Graphics.DrawRectangle(Focused ? Pens.White : Pens.Black, face);
+            e.Graphics.TextRenderingHint = TextRendering;
+            TextRenderer.DrawText(e.Graphics, Text, Font, face, Enabled ? ForeColor : DisableTextColor,
+                TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter);
         }
 
         protected override void OnTextChanged(EventArgs e)
