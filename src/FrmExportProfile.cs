@@ -1,7 +1,9 @@
 using System;
 using eNet.MultiLang;
 using System.Drawing;
+using System.Collections.Generic;
 using System.ComponentModel;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 
@@ -37,6 +39,157 @@ namespace eNet
 		private Acer.Empowering.Windows.Forms.Button btnExport;
 		private Acer.Empowering.Windows.Forms.Button btnSelect;
 		private System.Windows.Forms.SaveFileDialog SaveDialog_Export;
+
+		public FrmExportProfile(CMultiLang MultiLangObj)
+		{
+			m_pMultiLang = MultiLangObj;
+			InitializeComponent();
+			initText();
+			initUI();
+			pWLAN = new Wlan.WlanMgr();
+			m_bWLANCardAvailable = pWLAN.Init();
+			m_pPfMgrAPI = new PfMgrAPI();
+			m_ProfileDatabasePath = Marshal.AllocHGlobal(512);
+			unsafe
+			{
+				NativeMethods.FormatProfileDatabasePath((char*)m_ProfileDatabasePath);
+				foreach (string name in m_pPfMgrAPI.getProfileNames((char*)m_ProfileDatabasePath))
+					this.lstProfile.Items.Add(name);
+			}
+		}
+
+		private void InitializeComponent()
+		{
+			Color foreColor = Color.FromArgb(3, 62, 104);
+			Font font = new Font("Arial", 12F, FontStyle.Regular, GraphicsUnit.Pixel);
+			Font boldFont = new Font("Arial", 12F, FontStyle.Bold, GraphicsUnit.Pixel);
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(FrmExportProfile));
+			this.components = new System.ComponentModel.Container();
+			this.lblTitle = new Acer.Empowering.Windows.Forms.Label();
+			this.pictureBox1 = new System.Windows.Forms.PictureBox();
+			this.lstProfile = new Acer.Empowering.Windows.Forms.CheckedListBox();
+			this.lblSaveTo = new Acer.Empowering.Windows.Forms.Label();
+			this.txtFileName = new Acer.Empowering.Windows.Forms.TextBox();
+			this.btnSelect = new Acer.Empowering.Windows.Forms.Button();
+			this.cbPassword = new Acer.Empowering.Windows.Forms.CheckBox();
+			this.txtPassword = new Acer.Empowering.Windows.Forms.TextBox();
+			this.lblConfirmPassword = new Acer.Empowering.Windows.Forms.Label();
+			this.txtConfirmPassword = new Acer.Empowering.Windows.Forms.TextBox();
+			this.btnExport = new Acer.Empowering.Windows.Forms.Button();
+			this.btnCancel = new Acer.Empowering.Windows.Forms.Button();
+			this.SaveDialog_Export = new System.Windows.Forms.SaveFileDialog();
+			this.SuspendLayout();
+			this.lblTitle.AutoSize = true;
+			this.lblTitle.Font = boldFont;
+			this.lblTitle.ForeColor = foreColor;
+			this.lblTitle.Location = new Point(20, 16);
+			this.pictureBox1.BackColor = Color.FromArgb(160, 180, 200);
+			this.pictureBox1.Location = new Point(120, 24);
+			this.pictureBox1.Size = new Size(300, 2);
+			this.lstProfile.CheckOnClick = true;
+			this.lstProfile.Font = font;
+			this.lstProfile.ForeColor = foreColor;
+			this.lstProfile.Location = new Point(20, 40);
+			this.lstProfile.Size = new Size(400, 120);
+			this.lstProfile.ItemCheck += new ItemCheckEventHandler(this.lstProfile_ItemCheck);
+			this.lstProfile.SelectedIndexChanged += new EventHandler(this.lstProfile_SelectedIndexChanged);
+			this.lblSaveTo.AutoSize = true;
+			this.lblSaveTo.Font = font;
+			this.lblSaveTo.ForeColor = foreColor;
+			this.lblSaveTo.Location = new Point(20, 176);
+			this.txtFileName.Font = font;
+			this.txtFileName.Location = new Point(100, 174);
+			this.txtFileName.Size = new Size(226, 21);
+			this.txtFileName.TextChanged += new EventHandler(this.txtFileName_TextChanged);
+			this.btnSelect.AutoResizeWithText = true;
+			this.btnSelect.Font = boldFont;
+			this.btnSelect.Location = new Point(333, 172);
+			this.btnSelect.Size = new Size(87, 26);
+			this.btnSelect.Click += new EventHandler(this.btnSelect_Click);
+			this.cbPassword.AutoResize = true;
+			this.cbPassword.Font = font;
+			this.cbPassword.ForeColor = foreColor;
+			this.cbPassword.Location = new Point(20, 210);
+			this.cbPassword.CheckedChanged += new EventHandler(this.cbPassword_CheckedChanged);
+			this.txtPassword.Enabled = false;
+			this.txtPassword.Font = font;
+			this.txtPassword.Location = new Point(180, 208);
+			this.txtPassword.MaxLength = 63;
+			this.txtPassword.PasswordChar = '*';
+			this.txtPassword.Size = new Size(160, 21);
+			this.lblConfirmPassword.AutoSize = true;
+			this.lblConfirmPassword.Font = font;
+			this.lblConfirmPassword.ForeColor = foreColor;
+			this.lblConfirmPassword.Location = new Point(38, 238);
+			this.txtConfirmPassword.Enabled = false;
+			this.txtConfirmPassword.Font = font;
+			this.txtConfirmPassword.Location = new Point(180, 236);
+			this.txtConfirmPassword.MaxLength = 63;
+			this.txtConfirmPassword.PasswordChar = '*';
+			this.txtConfirmPassword.Size = new Size(160, 21);
+			this.btnExport.AutoResizeWithText = true;
+			this.btnExport.Enabled = false;
+			this.btnExport.Font = boldFont;
+			this.btnExport.Location = new Point(204, 276);
+			this.btnExport.Size = new Size(105, 26);
+			this.btnExport.Click += new EventHandler(this.btnExport_Click);
+			this.btnCancel.AutoResizeWithText = true;
+			this.btnCancel.Font = boldFont;
+			this.btnCancel.Location = new Point(315, 276);
+			this.btnCancel.Size = new Size(105, 26);
+			this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
+			this.SaveDialog_Export.DefaultExt = "pf";
+			this.CaptionIcon = (Bitmap)resources.GetObject("$this.CaptionIcon");
+			this.ClientSize = new Size(440, 316);
+			this.Controls.AddRange(new Control[] { this.lblTitle, this.pictureBox1, this.lstProfile, this.lblSaveTo, this.txtFileName, this.btnSelect,
+				this.cbPassword, this.txtPassword, this.lblConfirmPassword, this.txtConfirmPassword, this.btnExport, this.btnCancel });
+			this.Icon = (Icon)resources.GetObject("$this.Icon");
+			this.Name = "FrmExportProfile";
+			this.StartPosition = FormStartPosition.CenterScreen;
+			this.ResumeLayout(false);
+			this.PerformLayout();
+		}
+
+		private void initText()
+		{
+			this.Text = getText("FrmExportProfile");
+			this.lblTitle.Text = getText("FrmExportProfile.lblTitle");
+			this.lblSaveTo.Text = getText("FrmExportProfile.lblSaveTo");
+			this.btnSelect.Text = getText("FrmExportProfile.btnSelect");
+			this.cbPassword.Text = getText("FrmExportProfile.cbPassword");
+			this.lblConfirmPassword.Text = getText("FrmExportProfile.lblConfirmPassword");
+			this.btnExport.Text = getText("FrmExportProfile.btnExport");
+			this.btnCancel.Text = getText("FrmExportProfile.btnCancel");
+			this.SaveDialog_Export.Filter = getText("FrmExportProfile.SaveDialog_Export");
+		}
+
+		private void btnSelect_Click(object sender, System.EventArgs e)
+		{
+			if (this.SaveDialog_Export.ShowDialog(this) == DialogResult.OK)
+				this.txtFileName.Text = this.SaveDialog_Export.FileName;
+		}
+
+		/// <summary>
+		/// With a password, it and its confirmation must be equal and not empty; the checked
+		/// profiles are then written to the file.
+		/// </summary>
+		private unsafe void btnExport_Click(object sender, System.EventArgs e)
+		{
+			string password = this.cbPassword.Checked ? this.txtPassword.Text : "";
+			if (this.cbPassword.Checked && (password.Length == 0 || password != this.txtConfirmPassword.Text))
+			{
+				m_pMessageForm = new FrmMessage(m_pMultiLang, this.Text, getText("FrmExportProfile.msgPassword"), false);
+				m_pMessageForm.ShowDialog(this);
+				m_pMessageForm = null;
+				return;
+			}
+			List<string> names = new List<string>();
+			foreach (object item in this.lstProfile.CheckedItems)
+				names.Add(item.ToString());
+			fileName = this.txtFileName.Text;
+			m_pPfMgrAPI.exportProfileData((char*)m_ProfileDatabasePath, fileName, names, password);
+			Close();
+		}
 
 		private string getText (string tag)
 		{

@@ -1,6 +1,7 @@
 using System;
 using eNet.MultiLang;
 using System.Drawing;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -39,6 +40,156 @@ namespace eNet
 		private Acer.Empowering.Windows.Forms.Label lblTitle;
 		private System.Windows.Forms.PictureBox pictureBox1;
 		private System.Windows.Forms.OpenFileDialog OpenDialog_Import;
+
+		public unsafe FrmImportProfile(CMultiLang MultiLangObj, HWND__* hwdMainUI)
+		{
+			m_pMultiLang = MultiLangObj;
+			this.hwdMainUI = (IntPtr)hwdMainUI;
+			InitializeComponent();
+			initText();
+			initUI();
+			pWLAN = new Wlan.WlanMgr();
+			m_bWLANCardAvailable = pWLAN.Init();
+			m_pPfMgrAPI = new PfMgrAPI();
+			m_ProfileDatabasePath = Marshal.AllocHGlobal(512);
+			NativeMethods.FormatProfileDatabasePath((char*)m_ProfileDatabasePath);
+			myhandle = (int)this.Handle;
+			getActiveProfileName();
+		}
+
+		private void InitializeComponent()
+		{
+			Color foreColor = Color.FromArgb(3, 62, 104);
+			Font font = new Font("Arial", 12F, FontStyle.Regular, GraphicsUnit.Pixel);
+			Font boldFont = new Font("Arial", 12F, FontStyle.Bold, GraphicsUnit.Pixel);
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(FrmImportProfile));
+			this.components = new System.ComponentModel.Container();
+			this.lblTitle = new Acer.Empowering.Windows.Forms.Label();
+			this.pictureBox1 = new System.Windows.Forms.PictureBox();
+			this.lblSelectFile = new Acer.Empowering.Windows.Forms.Label();
+			this.FileName = new Acer.Empowering.Windows.Forms.TextBox();
+			this.btnSelect = new Acer.Empowering.Windows.Forms.Button();
+			this.lblSelectProfile = new Acer.Empowering.Windows.Forms.Label();
+			this.CLB_Profile = new Acer.Empowering.Windows.Forms.CheckedListBox();
+			this.btnImport = new Acer.Empowering.Windows.Forms.Button();
+			this.btnCancel = new Acer.Empowering.Windows.Forms.Button();
+			this.OpenDialog_Import = new System.Windows.Forms.OpenFileDialog();
+			this.SuspendLayout();
+			this.lblTitle.AutoSize = true;
+			this.lblTitle.Font = boldFont;
+			this.lblTitle.ForeColor = foreColor;
+			this.lblTitle.Location = new Point(20, 16);
+			this.pictureBox1.BackColor = Color.FromArgb(160, 180, 200);
+			this.pictureBox1.Location = new Point(120, 24);
+			this.pictureBox1.Size = new Size(300, 2);
+			this.lblSelectFile.AutoSize = true;
+			this.lblSelectFile.Font = font;
+			this.lblSelectFile.ForeColor = foreColor;
+			this.lblSelectFile.Location = new Point(20, 46);
+			this.FileName.Font = font;
+			this.FileName.Location = new Point(100, 44);
+			this.FileName.ReadOnly = true;
+			this.FileName.Size = new Size(226, 21);
+			this.btnSelect.AutoResizeWithText = true;
+			this.btnSelect.Font = boldFont;
+			this.btnSelect.Location = new Point(333, 42);
+			this.btnSelect.Size = new Size(87, 26);
+			this.btnSelect.Click += new EventHandler(this.btnSelect_Click);
+			this.lblSelectProfile.AutoSize = true;
+			this.lblSelectProfile.Font = font;
+			this.lblSelectProfile.ForeColor = foreColor;
+			this.lblSelectProfile.Location = new Point(20, 80);
+			this.CLB_Profile.CheckOnClick = true;
+			this.CLB_Profile.Font = font;
+			this.CLB_Profile.ForeColor = foreColor;
+			this.CLB_Profile.Location = new Point(20, 100);
+			this.CLB_Profile.Size = new Size(400, 140);
+			this.CLB_Profile.SelectedIndexChanged += new EventHandler(this.CLB_Profile_SelectedIndexChanged);
+			this.btnImport.AutoResizeWithText = true;
+			this.btnImport.Enabled = false;
+			this.btnImport.Font = boldFont;
+			this.btnImport.Location = new Point(204, 256);
+			this.btnImport.Size = new Size(105, 26);
+			this.btnImport.Click += new EventHandler(this.btnImport_Click);
+			this.btnCancel.AutoResizeWithText = true;
+			this.btnCancel.Font = boldFont;
+			this.btnCancel.Location = new Point(315, 256);
+			this.btnCancel.Size = new Size(105, 26);
+			this.btnCancel.Click += new EventHandler(this.btnCancel_Click);
+			this.OpenDialog_Import.CheckFileExists = true;
+			this.CaptionIcon = (Bitmap)resources.GetObject("$this.CaptionIcon");
+			this.ClientSize = new Size(440, 296);
+			this.Controls.AddRange(new Control[] { this.lblTitle, this.pictureBox1, this.lblSelectFile, this.FileName, this.btnSelect,
+				this.lblSelectProfile, this.CLB_Profile, this.btnImport, this.btnCancel });
+			this.Icon = (Icon)resources.GetObject("$this.Icon");
+			this.Name = "FrmImportProfile";
+			this.StartPosition = FormStartPosition.CenterScreen;
+			this.ResumeLayout(false);
+			this.PerformLayout();
+		}
+
+		private void initText()
+		{
+			this.Text = getText("FrmImportProfile");
+			this.lblTitle.Text = getText("FrmImportProfile.lblTitle");
+			this.lblSelectFile.Text = getText("FrmImportProfile.lblSelectFile");
+			this.btnSelect.Text = getText("FrmImportProfile.btnSelect");
+			this.lblSelectProfile.Text = getText("FrmImportProfile.lblSelectProfile");
+			this.btnImport.Text = getText("FrmImportProfile.btnImport");
+			this.btnCancel.Text = getText("FrmImportProfile.btnCancel");
+			this.OpenDialog_Import.Filter = getText("FrmExportProfile.SaveDialog_Export");
+		}
+
+		/// <summary>
+		/// The profiles of the chosen file fill the list; a protected file first asks its password,
+		/// and a wrong one leaves the list empty.
+		/// </summary>
+		private void btnSelect_Click(object sender, System.EventArgs e)
+		{
+			if (this.OpenDialog_Import.ShowDialog(this) != DialogResult.OK)
+				return;
+			this.FileName.Text = this.OpenDialog_Import.FileName;
+			this.CLB_Profile.Items.Clear();
+			this.btnImport.Enabled = false;
+			string password;
+			List<string> names = m_pPfMgrAPI.getExportProfileNames(this.FileName.Text, out password);
+			if (password.Length != 0)
+			{
+				m_pPasswordForm = new FrmPassword(m_pMultiLang);
+				bool isOK = m_pPasswordForm.ShowDialog(this) == DialogResult.OK;
+				string typed = m_pPasswordForm.getPassword();
+				m_pPasswordForm = null;
+				if (!isOK)
+					return;
+				if (typed != password)
+				{
+					m_pMessageForm = new FrmMessage(m_pMultiLang, this.Text, getText("FrmImportProfile.msgWrongPassword"), false);
+					m_pMessageForm.ShowDialog(this);
+					m_pMessageForm = null;
+					return;
+				}
+			}
+			if (c_FileName != IntPtr.Zero)
+				Marshal.FreeHGlobal(c_FileName);
+			c_FileName = Marshal.StringToHGlobalUni(this.FileName.Text);
+			foreach (string name in names)
+				this.CLB_Profile.Items.Add(name);
+		}
+
+		/// <summary>
+		/// The checked profiles go into the database, each replacing the one of its name; replacing
+		/// the active profile is remembered for the caller.
+		/// </summary>
+		private unsafe void btnImport_Click(object sender, System.EventArgs e)
+		{
+			List<string> names = new List<string>();
+			foreach (object item in this.CLB_Profile.CheckedItems)
+				names.Add(item.ToString());
+			string activeName = m_activeProfileName == IntPtr.Zero ? null : Marshal.PtrToStringUni(m_activeProfileName);
+			isModifyActiveProfile = names.Exists(name => string.Compare(name, activeName, true) == 0);
+			m_pPfMgrAPI.importProfileData((char*)m_ProfileDatabasePath, Marshal.PtrToStringUni(c_FileName), names);
+			this.DialogResult = DialogResult.OK;
+		}
 
 		public string getText (string tag)
 		{

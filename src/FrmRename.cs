@@ -93,23 +93,22 @@ namespace eNet
                 ProfileVector* local = allprofileNames;
                 if (local == null)
                     return false;
-                // Reads the vector's start and end at byte offsets 4 and 8 and divides the span by
-                // the 28-byte element size; a span of 84 bytes gives 3 entries, and a zero start
-                // gives 0.
-                int first = *(int*)((byte*)local + 4);
-                int count = (first == 0) ? 0 : (*(int*)((byte*)local + 8) - first) / 28;
+                // Reads the vector's start and end, the pointer-sized fields after its first one,
+                // and divides the span by the element size; a zero start gives 0.
+                byte* first = *(byte**)((byte*)local + sizeof(void*));
+                long count = (first == null) ? 0 : (*(byte**)((byte*)local + 2 * sizeof(void*)) - first) / sizeof(ProfileEntry);
                 for (uint num = 0; num < (uint)count; num++)
                 {
                     ProfileVector* pVector = allprofileNames;
-                    int start = *(int*)((byte*)pVector + 4);
+                    byte* start = *(byte**)((byte*)pVector + sizeof(void*));
                     // The bounds are re-checked on every pass against the current vector contents
                     // before the element is read.
-                    if (start == 0 || num >= (uint)((*(int*)((byte*)pVector + 8) - start) / 28))
+                    if (start == null || num >= (uint)((*(byte**)((byte*)pVector + 2 * sizeof(void*)) - start) / sizeof(ProfileEntry)))
                     {
                         NativeMethods._invalid_parameter_noinfo();
                     }
-                    // Element address = start + index * 28; index 2 lies 56 bytes past the start.
-                    ProfileEntry* entry = (ProfileEntry*)(*(int*)((byte*)pVector + 4) + (int)num * 28);
+                    // Element address = start + index * element size.
+                    ProfileEntry* entry = (ProfileEntry*)(*(byte**)((byte*)pVector + sizeof(void*)) + num * sizeof(ProfileEntry));
                     if (string.Compare(profileName, new string(NativeMethods.GetProfileNameChars(entry)), true) == 0)
                     {
                         return true;
@@ -241,6 +240,56 @@ namespace eNet
             this.ResumeLayout(false);
 
         }
+        private void initText()
+        {
+            this.Text = getText("FrmRename");
+            this.lblTitle.Text = getText("FrmRename.lblTitle");
+            this.lblProfileName.Text = getText("FrmRename.lblProfileName");
+            this.btnOK.Text = getText("FrmRename.btnOK");
+            this.btnCancel.Text = getText("FrmRename.btnCancel");
+        }
+
+        /// <summary>
+        /// An empty name is refused; the name of another profile asks to overwrite it, and the
+        /// active profile is not overwritten.
+        /// </summary>
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            string name = txtNewProfileName.Text;
+            string error = null;
+            m_isOverWriteProfile = false;
+            m_isOverWriteActiveProfile = false;
+            if (name.Length == 0)
+                error = "FrmRename.msgEmptyName";
+            else if (isProfileExist(name))
+            {
+#if PromptOverWrite
+                if (showMessage("FrmRename.msgOverwrite", true) != DialogResult.Yes)
+                    return;
+                m_isOverWriteProfile = true;
+#endif
+                m_isOverWriteActiveProfile = string.Compare(name, m_activeProfileName, true) == 0;
+#if !ActiveProfileOverWrite
+                if (m_isOverWriteActiveProfile)
+                    error = "FrmRename.msgActiveProfile";
+#endif
+            }
+            if (error != null)
+            {
+                showMessage(error, false);
+                return;
+            }
+            this.DialogResult = DialogResult.OK;
+        }
+
+        private DialogResult showMessage(string tag, bool isYesNo)
+        {
+            m_pMessageForm = new FrmMessage(m_pMultiLang, this.Text, getText(tag), isYesNo);
+            DialogResult result = m_pMessageForm.ShowDialog(this);
+            m_pMessageForm = null;
+            return result;
+        }
+
         private void initUI()
         {
             Point pl = this.txtNewProfileName.Location;

@@ -266,6 +266,62 @@ namespace eNet
 		}
 		#endregion
 
+		private void initText()
+		{
+			this.Text = getText("FrmSaveProfile");
+			this.RBSave2NewProfile.Text = getText("FrmSaveProfile.RBSave2NewProfile");
+			this.lblProfileName.Text = getText("FrmSaveProfile.lblProfileName");
+			this.Label3.Text = getText("FrmSaveProfile.Label3");
+			this.btnYesOK.Text = getText("FrmSaveProfile.btnYesOK");
+			this.btnNoCancel.Text = getText("FrmSaveProfile.btnNoCancel");
+		}
+
+		private void FrmSaveProfile_Load(object sender, System.EventArgs e)
+		{
+			isShow = true;
+			this.RBSave2CurrProfile.Text = string.Format(getText("FrmSaveProfile.RBSave2CurrProfile"), m_activeProfileName);
+		}
+
+		/// <summary>
+		/// Writes the current settings block under the active name, or under a new name that must
+		/// not be empty; a name that exists is replaced only when the user agrees.
+		/// </summary>
+		private void btnYesOK_Click(object sender, System.EventArgs e)
+		{
+			string name = m_activeProfileName;
+			m_SaveType = 0;
+			if (this.RBSave2NewProfile.Checked)
+			{
+				name = this.Edit1.Text;
+				m_SaveType = 1;
+				if (name.Length == 0)
+				{
+					showMessage("FrmSaveProfile.msgEmptyName", false);
+					return;
+				}
+				isProfilenameOverwrite = m_pPfMgrAPI.getProfileNames(m_ProfileDatabasePath).Exists(n => string.Compare(n, name, true) == 0);
+				if (isProfilenameOverwrite && showMessage("FrmSaveProfile.msgOverwrite", true) != DialogResult.Yes)
+					return;
+			}
+			fixed (char* szName = name)
+			{
+				NativeMethods.wcscpy_s((char*)m_pCurrProfile, 64, szName);
+				if (!m_pPfMgrAPI.modifyProfileData(m_ProfileDatabasePath, szName, m_pCurrProfile))
+					m_pPfMgrAPI.addProfileData(m_ProfileDatabasePath, m_pCurrProfile);
+			}
+			isShow = false;
+			m_isOKPressed = true;
+			Close();
+		}
+
+		private DialogResult showMessage(string tag, bool isYesNo)
+		{
+			m_pMessageForm = new FrmMessage(m_pMultiLang, this.Text, getText(tag), isYesNo);
+			DialogResult result = m_pMessageForm.ShowDialog(this);
+			m_pMessageForm = null;
+			return result;
+		}
+
 		/// <summary>
 		/// Both radio handlers keep the name label and edit box enabled only while "save to new
 		/// profile" is chosen.

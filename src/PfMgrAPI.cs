@@ -25,12 +25,15 @@ namespace eNet
     {
         private static List<byte[]> readBlocks(char* dbPath)
         {
-            List<byte[]> blocks = new List<byte[]>();
             string path = new string(dbPath);
-            if (!File.Exists(path))
-                return blocks;
-            byte[] data = File.ReadAllBytes(path);
-            for (int offset = 0; offset + ALRIRIO_ENM_PROFILE.Size <= data.Length; offset += ALRIRIO_ENM_PROFILE.Size)
+            return File.Exists(path) ? splitBlocks(File.ReadAllBytes(path), 0) : new List<byte[]>();
+        }
+
+        /// <summary>The profile blocks of data from offset on.</summary>
+        private static List<byte[]> splitBlocks(byte[] data, int offset)
+        {
+            List<byte[]> blocks = new List<byte[]>();
+            for (; offset + ALRIRIO_ENM_PROFILE.Size <= data.Length; offset += ALRIRIO_ENM_PROFILE.Size)
             {
                 byte[] block = new byte[ALRIRIO_ENM_PROFILE.Size];
                 Buffer.BlockCopy(data, offset, block, 0, block.Length);

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Acer.Empowering.Windows.Forms;
 using System.Threading;
+using NativeInterop;
 
 namespace eNet
 {
@@ -193,6 +194,7 @@ namespace eNet
 
         private void eNetPfManagerControl_Load(object sender, EventArgs e)
         {
+            refreshProfileList();
             btnEditProfile.Enabled = false;
             btnRenameProfile.Enabled = false;
             btnDeleteProfile.Enabled = false;
@@ -309,6 +311,163 @@ namespace eNet
             }
         }
         
+        private void initText()
+        {
+            this.lblPfManager.Text = getText("eNetPfManagerControl.lblPfManager");
+            this.btnNewProfile.Text = getText("eNetPfManagerControl.btnNewProfile");
+            this.btnEditProfile.Text = getText("eNetPfManagerControl.btnEditProfile");
+            this.btnRenameProfile.Text = getText("eNetPfManagerControl.btnRenameProfile");
+            this.btnDeleteProfile.Text = getText("eNetPfManagerControl.btnDeleteProfile");
+            this.btnImportProfile.Text = getText("eNetPfManagerControl.btnImportProfile");
+            this.btnExportProfile.Text = getText("eNetPfManagerControl.btnExportProfile");
+        }
+
+        /// <summary>
+        /// The host hands the main UI and its window handle; the active profile name is asked
+        /// from it at once.
+        /// </summary>
+        public void setMainUI(eNetControlInterface mainUI, IntPtr hwnd)
+        {
+            this.MainUI = mainUI;
+            this.hwdMainUI = (HWND__*)hwnd.ToPointer();
+            getActiveProfileName();
+        }
+
+        /// <summary>
+        /// Message 1300 brings the main UI's active profile name; the pointer is kept and the list
+        /// marks that profile.
+        /// </summary>
+        protected override void WndProc(ref Message m)
+        {
+            if (m.Msg == 1300)
+            {
+                this.m_activeProfileName = (char*)m.LParam.ToPointer();
+                refreshProfileList();
+                return;
+            }
+            base.WndProc(ref m);
+        }
+
+        private string activeProfileName()
+        {
+            return m_activeProfileName == null ? null : new string(m_activeProfileName);
+        }
+
+        /// <summary>The database's profiles; the active one carries imgCheck's image.</summary>
+        private void refreshProfileList()
+        {
+            string activeName = activeProfileName();
+            lstProfile.Items.Clear();
+            foreach (string name in m_pPfMgrAPI.getProfileNames(m_ProfileDatabasePath))
+                lstProfile.Items.Add(new ListBoxItem(name, string.Compare(name, activeName, true) == 0 ? imgCheck.Image : null));
+            lstProfile_SelectedIndexChanged(lstProfile, EventArgs.Empty);
+        }
+
+        private void lstProfile_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            bool isSelected = lstProfile.SelectedIndex != -1;
+            btnEditProfile.Enabled = isSelected;
+            btnRenameProfile.Enabled = isSelected;
+            btnDeleteProfile.Enabled = isSelected;
+        }
+
+        /// <summary>
+        /// Shows a dialog modally; the main UI is locked (1326) while it is open and unlocked
+        /// (1327) after.
+        /// </summary>
+        private DialogResult showModal(Form dialog)
+        {
+            NativeMethods.PostMessageW(hwdMainUI, 1326u, (uint)0, 0);
+            DialogResult result = dialog.ShowDialog();
+            NativeMethods.PostMessageW(hwdMainUI, 1327u, (uint)0, 0);
+            return result;
+        }
+
+        /// <summary>
+        /// Hands the profile to the main UI to apply (1303 with this control's handle); the
+        /// manager stays disabled until the main UI enables it again.
+        /// </summary>
+        private void applyProfile(string name)
+        {
+            char* profileName = (char*)NativeMethods.AllocBuff((uint)128);
+            fixed (char* src = name)
+                NativeMethods.wcscpy_s(profileName, (uint)64, src);
+            NativeMethods.PostMessageW(hwdMainUI, 1303, this.Handle.ToPointer(), profileName);
+            DisablePfMgr();
+        }
+
+        /// <summary>The wizard runs without blocking; NewProfileVisibleChanged takes its result.</summary>
+        private void btnNewProfile_Click(object sender, EventArgs e)
+        {
+            NativeMethods.PostMessageW(hwdMainUI, 1326u, (uint)0, 0);
+            m_pNewProfileWizard = new FrmPfWizard(m_pMultiLang, profile, m_pPfMgrAPI.getProfileNames(m_ProfileDatabasePath), activeProfileName());
+            m_pNewProfileWizard.VisibleChanged += new EventHandler(NewProfileVisibleChanged);
+            m_pNewProfileWizard.Show();
+        }
+
+        private void btnEditProfile_Click(object sender, EventArgs e)
+        {
+            string name = lstProfile.SelectedItem.ToString();
+            m_pPfMgrAPI.getProfileData(m_ProfileDatabasePath, name, profile);
+            m_pProfileEdit = new FrmPfEdit(m_pMultiLang, profile);
+            showModal(m_pProfileEdit);
+            bool isOK = m_pProfileEdit.isOKPressed();
+            m_pProfileEdit = null;
+            if (!isOK)
+                return;
+            fixed (char* szName = name)
+                m_pPfMgrAPI.modifyProfileData(m_ProfileDatabasePath, szName, profile);
+            editActiveProfile = string.Compare(name, activeProfileName(), true) == 0;
+            if (editActiveProfile)
+                applyProfile(name);
+            refreshProfileList();
+        }
+
+        /// <summary>
+        /// The selected profile takes the new name; a profile of that name it overwrites goes
+        /// first, and a renamed active profile is applied again under its new name.
+        /// </summary>
+        private void btnRenameProfile_Click(object sender, EventArgs e)
+        {
+            string oldName = lstProfile.SelectedItem.ToString();
+            ProfileVector* names = NativeMethods.NewProfileVector(m_pPfMgrAPI.getProfileNames(m_ProfileDatabasePath));
+            frmRename = new FrmRename(m_pMultiLang);
+            frmRename.setProfileNames(names);
+            frmRename.setActiveProfileName(activeProfileName());
+            DialogResult result = showModal(frmRename);
+            string newName = frmRename.getprofileName();
+            bool isOverwrite = frmRename.isOverwriteProfile();
+            frmRename = null;
+            NativeMethods.DeleteProfileVector(names);
+            if (result != DialogResult.OK)
+                return;
+            fixed (char* szOld = oldName, szNew = newName)
+            {
+                if (isOverwrite && string.Compare(oldName, newName, true) != 0)
+                    m_pPfMgrAPI.deleteProfileData(m_ProfileDatabasePath, szNew);
+                m_pPfMgrAPI.getProfileData(m_ProfileDatabasePath, oldName, profile);
+                NativeMethods.wcscpy_s((char*)profile, (uint)64, szNew);
+                m_pPfMgrAPI.modifyProfileData(m_ProfileDatabasePath, szOld, profile);
+            }
+            if (string.Compare(oldName, activeProfileName(), true) == 0)
+                applyProfile(newName);
+            NativeMethods.PostMessageW(hwdMainUI, 1319u, (uint)0, 0);
+            refreshProfileList();
+        }
+
+        private void btnDeleteProfile_Click(object sender, EventArgs e)
+        {
+            m_pMessageForm = new FrmMessage(m_pMultiLang, getText("eNetPfManagerControl.btnDeleteProfile"), getText("eNetPfManagerControl.msgDelete"), true);
+            DialogResult answer = showModal(m_pMessageForm);
+            m_pMessageForm = null;
+            if (answer != DialogResult.Yes)
+                return;
+            fixed (char* name = lstProfile.SelectedItem.ToString())
+                deleteSelectedProfile(name);
+            refreshProfileList();
+            NativeMethods.PostMessageW(hwdMainUI, 1319u, (uint)0, 0);
+        }
+
         private void initUI()
         {
             Point point = new Point();

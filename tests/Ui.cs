@@ -42,21 +42,21 @@ namespace eNet.Tests
         }
 
         /// <summary>
-        /// Runs action; each modal dialog that opens meanwhile is handed to handle, which closes it.
+        /// Runs action; each modal dialog that opens meanwhile (the top one) is handed to handle, which closes it.
         /// </summary>
         public static void Modal(Action action, Action<Form> handle)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
             {
+                Form top = null;
                 foreach (Form f in Application.OpenForms)
                 {
                     if (f.Modal && f.Visible)
-                    {
-                        handle(f);
-                        break;
-                    }
+                        top = f;
                 }
+                if (top != null)
+                    handle(top);
             };
             timer.Start();
             try { action(); }
