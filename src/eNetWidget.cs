@@ -2,6 +2,8 @@ using System;
 using eNet.MultiLang;
 using System.ComponentModel;
 using System.Drawing;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Threading;
@@ -105,6 +107,157 @@ namespace eNet
 		private PictureBox imgBandB;
 		private PictureBox imgBandG;
 		private IContainer components;
+		private unsafe char* m_pActiveProfileNameBuff;
+		/// <summary>
+		/// Texts from the language file, the wireless card, the profile database path; the timer
+		/// started by InitializeComponent keeps the status up to date.
+		/// </summary>
+		public unsafe eNetWidget()
+		{
+			m_pMultiLang = new CMultiLang();
+			InstallPath = m_pMultiLang.getInstallPath();
+			InitializeComponent();
+			Text = getText("eNetWidget");
+			imageBtnAP.Text = getText("eNetWidget.imageBtnAP");
+			sz_ConnStatusStr = getText("eNetWidget.sz_ConnStatusStr");
+			sz_DisconnStatusStr = getText("eNetWidget.sz_DisconnStatusStr");
+			sz_SpeedStr = getText("eNetWidget.sz_SpeedStr");
+			sz_ProfileNameStr = getText("eNetWidget.sz_ProfileNameStr");
+			m_pWlanObj = new WlanMgr();
+			m_bWLANCardAvailable = m_pWlanObj.Init();
+			m_pPfMgrAPI = new PfMgrAPI();
+			m_ProfileDatabasePath = (char*)NativeMethods.AllocBuff(512);
+			NativeMethods.FormatProfileDatabasePath(m_ProfileDatabasePath);
+			// Holds the active profile name handed to the pages with 1300; freed in Dispose.
+			m_pActiveProfileNameBuff = (char*)NativeMethods.AllocBuff(512);
+			m_bEnabled = true;
+			m_FirstSync = true;
+		}
+		protected override unsafe void Dispose(bool disposing)
+		{
+			if (disposing && components != null)
+			{
+				components.Dispose();
+				m_pWlanObj.Uninit();
+			}
+			if (m_ProfileDatabasePath != null)
+			{
+				NativeMethods.operator_delete(m_ProfileDatabasePath);
+				NativeMethods.operator_delete(m_pActiveProfileNameBuff);
+				m_ProfileDatabasePath = null;
+				m_pActiveProfileNameBuff = null;
+			}
+			base.Dispose(disposing);
+		}
+		/// <summary>
+		/// The main-UI messages of the pages: 1301 asks for the active profile name (answered with
+		/// 1300 to the asker whose handle is lParam), 1303 applies the profile named in lParam
+		/// (a buffer the page allocated and hands over) for the page whose handle is wParam, 1326
+		/// and 1327 lock and unlock the widget while a page's dialog is open.
+		/// </summary>
+		protected override unsafe void WndProc(ref Message m)
+		{
+			switch (m.Msg)
+			{
+			case 1301:
+				fixed (char* name = m_activeProfileName ?? string.Empty)
+				{
+					NativeMethods.wcscpy_s(m_pActiveProfileNameBuff, 256, name);
+				}
+				NativeMethods.SendMessageW(m.LParam, 1300, 0, m_pActiveProfileNameBuff);
+				break;
+			case 1303:
+				char* profileName = (char*)m.LParam.ToPointer();
+				setApplyProfileState();
+				string ssid = getProfileSSID(new string(profileName));
+				if (ssid != null)
+				{
+					m_isApplied = m_pWlanObj.Connect(ssid);
+					m_activeProfileName = new string(profileName);
+				}
+				NativeMethods.operator_delete(profileName);
+				updateAssocInfo();
+				setNormalState();
+				// TODO-MERGE: (Control.FromHandle(m.WParam) as eNetPfManagerControl)?.EnablePfMgr();
+				break;
+			case 1326:
+				DisableUI();
+				break;
+			case 1327:
+				EnableUI();
+				break;
+			default:
+				base.WndProc(ref m);
+				break;
+			}
+		}
+		/// <summary>
+		/// The SSID of the profile of that name in the database, or null when there is none.
+		/// </summary>
+		private unsafe string getProfileSSID(string profileName)
+		{
+			if (string.IsNullOrEmpty(profileName))
+			{
+				return null;
+			}
+			ALRIRIO_ENM_PROFILE* profile = (ALRIRIO_ENM_PROFILE*)NativeMethods.AllocBuff(ALRIRIO_ENM_PROFILE.Size);
+			string ssid = null;
+			if (m_pPfMgrAPI.getProfileData(m_ProfileDatabasePath, profileName, profile))
+			{
+				ssid = new string(profile->SSID);
+			}
+			NativeMethods.operator_delete(profile);
+			return ssid;
+		}
+		/// <summary>
+		/// Wired state and speed from this machine's first wired adapter that is up (diagnosis
+		/// passes when it has an IPv4 address), wireless state from the card; the association
+		/// info is read again on the first tick and whenever the associated network changes.
+		/// </summary>
+		private void m_monitorAdapterTimer_Tick(object sender, EventArgs e)
+		{
+			NetworkInterface lan = Array.Find(NetworkInterface.GetAllNetworkInterfaces(), n => n.NetworkInterfaceType == NetworkInterfaceType.Ethernet && n.OperationalStatus == OperationalStatus.Up);
+			m_LANMediaState = lan != null;
+			m_LANdiagnosisResult = false;
+			if (lan != null)
+			{
+				foreach (UnicastIPAddressInformation address in lan.GetIPProperties().UnicastAddresses)
+				{
+					m_LANdiagnosisResult |= address.Address.AddressFamily == AddressFamily.InterNetwork;
+				}
+			}
+			setLANStatusStr(lan != null ? (lan.Speed / 1000000) + " Mbps" : null);
+			AccessPoint assoc = m_bWLANCardAvailable ? m_pWlanObj.GetAssociation() : null;
+			m_WLANMediaState = assoc != null;
+			m_WLANdiagnosisResult = assoc != null;
+			setWLANStatusStr(assoc != null ? assoc.Speed + " Mbps" : null);
+			if (m_FirstSync || (assoc != null ? assoc.SSID : null) != m_activeAPname)
+			{
+				m_FirstSync = false;
+				updateAssocInfo();
+			}
+		}
+		/// <summary>
+		/// Reads the association from the card and fills the access-point list again; the active
+		/// profile's network is marked as a profile member.
+		/// </summary>
+		private void getAssocInfo()
+		{
+			AccessPoint assoc = m_pWlanObj.GetAssociation();
+			m_WLANMediaState = m_WLANdiagnosisResult = assoc != null;
+			m_activeAPname = assoc != null ? assoc.SSID : null;
+			m_activeAPisOpen = assoc != null && assoc.IsOpen;
+			m_activeAPBand = assoc != null ? assoc.Band : 0;
+			m_Speed = assoc != null ? assoc.Speed : 0;
+			m_signalLevel = assoc != null ? getSignalLevel(assoc.Quality) : 0;
+			string profileSSID = getProfileSSID(m_activeProfileName);
+			base.AP.Clear();
+			foreach (AccessPoint ap in m_pWlanObj.GetAPList())
+			{
+				AddAPList(ap.SSID, (int)ap.Band, ap.IsOpen, ap.SSID == profileSSID);
+			}
+			setWLANStatusStr(assoc != null ? m_Speed + " Mbps" : null);
+		}
 		/// <summary>
 		/// Only hides the widget; its state, timer and open dialogs stay as they are.
 		/// </summary>
