@@ -48,13 +48,16 @@ namespace eNet.Tests
             return new string(p.SSID);
         }
 
-        /// <summary>The page in a shown host window, told that active is the active profile (as 1300 does).</summary>
+        /// <summary>The page in a shown host window, its main UI a widget whose active profile is active.</summary>
         private static eNetPfManagerControl Page(Form host, string active)
         {
             var page = new eNetPfManagerControl();
+            var widget = new eNetWidget();
+            typeof(eNetWidget).GetField("m_activeProfileName", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(widget, active);
+            host.Disposed += (s, e) => widget.Dispose();
             host.Controls.Add(page);
             host.Show();
-            User32.SendMessageW(page.Handle, 1300, IntPtr.Zero, Marshal.StringToHGlobalUni(active));
+            page.setMainUI(widget, widget.Handle);
             return page;
         }
 
@@ -110,6 +113,8 @@ namespace eNet.Tests
                 Assert.Equal(new[] { "Home", "Work" }, Names());
                 Assert.Equal("Office", Ssid("Work"));
                 Assert.False(Get<Button>(page, "btnNewProfile").Enabled);
+                Application.DoEvents();
+                Assert.Equal("Office", new Wlan.WlanMgr().GetAssociation().SSID);
             }
         }
 
@@ -250,6 +255,10 @@ namespace eNet.Tests
                 Assert.Empty(Import(page, Path.Combine(dir, "open.pf"), null));
                 Assert.Equal(new[] { "Work", "Lab", "Home" }, Names());
                 Assert.Equal("Office", Ssid("Work"));
+                Assert.False(Get<Button>(page, "btnNewProfile").Enabled);
+                Application.DoEvents();
+                Assert.Equal("Office", new Wlan.WlanMgr().GetAssociation().SSID);
+                Assert.True(Get<Button>(page, "btnNewProfile").Enabled);
                 Store();
                 Assert.Equal(new[] { "The password is wrong." }, Import(page, Path.Combine(dir, "locked.pf"), "wrong"));
                 Assert.Empty(Names());
