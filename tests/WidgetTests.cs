@@ -155,15 +155,25 @@ namespace eNet.Tests
         public void DialogOfAPageLocksTheWidgetAndTheButtonTogglesTheList()
         {
             Radio();
+            using (var host = new Form())
+            using (var page = new eNetPfManagerControl())
             using (var w = Widget())
             {
+                host.Controls.Add(page);
+                host.Show();
+                page.setMainUI(w, w.Handle);
                 Button button = Get<Button>(w, "imageBtnAP");
                 APList list = Get<APList>(w, "AP");
                 button.PerformClick();
                 Assert.True(list.Visible);
-                NativeMethods.SendMessageW(w.Handle, 1326, 0, 0);
-                Assert.False(button.Enabled);
-                NativeMethods.SendMessageW(w.Handle, 1327, 0, 0);
+                bool lockedWhileOpen = false;
+                Modal(() => Get<Button>(page, "btnExportProfile").PerformClick(), f =>
+                {
+                    lockedWhileOpen = !button.Enabled;
+                    f.Close();
+                });
+                Assert.True(lockedWhileOpen);
+                Application.DoEvents();
                 Assert.True(button.Enabled);
                 button.PerformClick();
                 Assert.False(list.Visible);
