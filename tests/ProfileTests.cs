@@ -115,6 +115,9 @@ namespace eNet.Tests
                 Assert.False(Get<Button>(page, "btnNewProfile").Enabled);
                 Application.DoEvents();
                 Assert.Equal("Office", new Wlan.WlanMgr().GetAssociation().SSID);
+                page.ClosePage();
+                Assert.True(wizard.IsDisposed);
+                Assert.Equal(new[] { "Home", "Work" }, Names());
             }
         }
 
