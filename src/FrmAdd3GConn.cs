@@ -665,9 +665,7 @@ namespace eNet
                 error = "FrmAdd3GConn.msgNameExists";
             if (error != null)
             {
-                m_pMessageForm = new FrmMessage(m_pMultiLang, getText("FrmAdd3GConn"), getText(error), false);
-                m_pMessageForm.ShowDialog(this);
-                m_pMessageForm = null;
+                FrmMessage.ShowFor(this, ref m_pMessageForm, m_pMultiLang, getText("FrmAdd3GConn"), getText(error), false);
                 return;
             }
             NativeMethods.SetRasConnectionData(this.tboxConnName.Text, RasEntryType.Cellular, this.tboxPhoneNumber.Text, this.cboxModemName.SelectedItem.ToString(), this.tboxUsername.Text, this.tboxPassword.Text);

@@ -239,9 +239,7 @@ namespace eNet
             }
             if (error != null)
             {
-                m_pMessageBox = new FrmMessage(m_pMultiLang, this.Text, getText(error), false);
-                m_pMessageBox.ShowDialog(this);
-                m_pMessageBox = null;
+                FrmMessage.ShowFor(this, ref m_pMessageBox, m_pMultiLang, this.Text, getText(error), false);
                 return;
             }
             this.DialogResult = DialogResult.OK;

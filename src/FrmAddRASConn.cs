@@ -95,9 +95,7 @@ namespace eNet
 		{
 			if (0 == m_Mode && NativeMethods.IsRasConnectionExist(EditName.Text))
 			{
-				m_pMessageForm = new FrmMessage(m_pMultiLang, getText("FrmAddRASConn"), getText("FrmAddRASConn.msgNameExists"), false);
-				m_pMessageForm.ShowDialog(this);
-				m_pMessageForm = null;
+				FrmMessage.ShowFor(this, ref m_pMessageForm, m_pMultiLang, getText("FrmAddRASConn"), getText("FrmAddRASConn.msgNameExists"), false);
 				return;
 			}
 			NativeMethods.SetRasConnectionData(EditName.Text, m_Type == 2 ? RasEntryType.DialUp : RasEntryType.VPN, EditMemo.Text, "", EditUsername.Text, MaskEditPassword.Text);

@@ -224,9 +224,7 @@ namespace eNet
         {
             if (this.NetworkNameEdit.Text.Length == 0)
             {
-                m_pfrmMessage = new FrmMessage(m_pMultiLang, getText("FrmAddSSID"), getText("FrmAddSSID.msgEmptyName"), false);
-                m_pfrmMessage.ShowDialog(this);
-                m_pfrmMessage = null;
+                FrmMessage.ShowFor(this, ref m_pfrmMessage, m_pMultiLang, getText("FrmAddSSID"), getText("FrmAddSSID.msgEmptyName"), false);
                 return;
             }
             this.DialogResult = DialogResult.OK;

@@ -178,9 +178,7 @@ namespace eNet
 			string password = this.cbPassword.Checked ? this.txtPassword.Text : "";
 			if (this.cbPassword.Checked && (password.Length == 0 || password != this.txtConfirmPassword.Text))
 			{
-				m_pMessageForm = new FrmMessage(m_pMultiLang, this.Text, getText("FrmExportProfile.msgPassword"), false);
-				m_pMessageForm.ShowDialog(this);
-				m_pMessageForm = null;
+				FrmMessage.ShowFor(this, ref m_pMessageForm, m_pMultiLang, this.Text, getText("FrmExportProfile.msgPassword"), false);
 				return;
 			}
 			List<string> names = new List<string>();

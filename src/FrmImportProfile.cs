@@ -163,9 +163,7 @@ namespace eNet
 					return;
 				if (typed != password)
 				{
-					m_pMessageForm = new FrmMessage(m_pMultiLang, this.Text, getText("FrmImportProfile.msgWrongPassword"), false);
-					m_pMessageForm.ShowDialog(this);
-					m_pMessageForm = null;
+					FrmMessage.ShowFor(this, ref m_pMessageForm, m_pMultiLang, this.Text, getText("FrmImportProfile.msgWrongPassword"), false);
 					return;
 				}
 			}

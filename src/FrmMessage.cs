@@ -37,6 +37,18 @@ namespace eNet
 			}
 		}
 
+		/// <summary>
+		/// Shows a message modally over owner and gives its answer; holder keeps the dialog while it
+		/// is open, so the owner's OnFormClosing can close it.
+		/// </summary>
+		public static DialogResult ShowFor(IWin32Window owner, ref FrmMessage holder, CMultiLang MultiLangObj, string caption, string message, bool isYesNo)
+		{
+			holder = new FrmMessage(MultiLangObj, caption, message, isYesNo);
+			DialogResult result = holder.ShowDialog(owner);
+			holder = null;
+			return result;
+		}
+
 		private string getText(string tag)
 		{
 			return m_pMultiLang.getText(tag);

@@ -145,14 +145,6 @@ namespace eNet
 			this.btnCancel.Text = getText("FrmPfWizard.btnCancel");
 		}
 
-		private DialogResult showMessage(string tag, bool isYesNo)
-		{
-			m_pMessageForm = new FrmMessage(m_pMultiLang, this.Text, getText(tag), isYesNo);
-			DialogResult result = m_pMessageForm.ShowDialog(this);
-			m_pMessageForm = null;
-			return result;
-		}
-
 		/// <summary>
 		/// An empty name is refused; the name of an existing profile (without case) is replaced
 		/// only when the user agrees.
@@ -162,12 +154,12 @@ namespace eNet
 			string name = this.txtProfileName.Text;
 			if (name.Length == 0)
 			{
-				showMessage("FrmPfWizard.msgEmptyName", false);
+				FrmMessage.ShowFor(this, ref m_pMessageForm, m_pMultiLang, this.Text, getText("FrmPfWizard.msgEmptyName"), false);
 				return;
 			}
 			m_isProfilenameOverwrite = m_profileNames.Exists(n => string.Compare(n, name, true) == 0);
 			m_isOverWriteActiveProfile = m_isProfilenameOverwrite && string.Compare(name, m_activeProfileName, true) == 0;
-			if (m_isProfilenameOverwrite && showMessage(m_isOverWriteActiveProfile ? "FrmPfWizard.msgOverwriteActive" : "FrmPfWizard.msgOverwrite", true) != DialogResult.Yes)
+			if (m_isProfilenameOverwrite && FrmMessage.ShowFor(this, ref m_pMessageForm, m_pMultiLang, this.Text, getText(m_isOverWriteActiveProfile ? "FrmPfWizard.msgOverwriteActive" : "FrmPfWizard.msgOverwrite"), true) != DialogResult.Yes)
 				return;
 			string ssid = this.cboSSID.SelectedIndex == -1 ? "" : this.cboSSID.SelectedItem.ToString();
 			fixed (char* szName = name, szSSID = ssid)

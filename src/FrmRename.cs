@@ -264,7 +264,7 @@ namespace eNet
             else if (isProfileExist(name))
             {
 #if PromptOverWrite
-                if (showMessage("FrmRename.msgOverwrite", true) != DialogResult.Yes)
+                if (FrmMessage.ShowFor(this, ref m_pMessageForm, m_pMultiLang, this.Text, getText("FrmRename.msgOverwrite"), true) != DialogResult.Yes)
                     return;
                 m_isOverWriteProfile = true;
 #endif
@@ -276,18 +276,10 @@ namespace eNet
             }
             if (error != null)
             {
-                showMessage(error, false);
+                FrmMessage.ShowFor(this, ref m_pMessageForm, m_pMultiLang, this.Text, getText(error), false);
                 return;
             }
             this.DialogResult = DialogResult.OK;
-        }
-
-        private DialogResult showMessage(string tag, bool isYesNo)
-        {
-            m_pMessageForm = new FrmMessage(m_pMultiLang, this.Text, getText(tag), isYesNo);
-            DialogResult result = m_pMessageForm.ShowDialog(this);
-            m_pMessageForm = null;
-            return result;
         }
 
         private void initUI()

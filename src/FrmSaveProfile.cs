@@ -296,11 +296,11 @@ namespace eNet
 				m_SaveType = 1;
 				if (name.Length == 0)
 				{
-					showMessage("FrmSaveProfile.msgEmptyName", false);
+					FrmMessage.ShowFor(this, ref m_pMessageForm, m_pMultiLang, this.Text, getText("FrmSaveProfile.msgEmptyName"), false);
 					return;
 				}
 				isProfilenameOverwrite = m_pPfMgrAPI.getProfileNames(m_ProfileDatabasePath).Exists(n => string.Compare(n, name, true) == 0);
-				if (isProfilenameOverwrite && showMessage("FrmSaveProfile.msgOverwrite", true) != DialogResult.Yes)
+				if (isProfilenameOverwrite && FrmMessage.ShowFor(this, ref m_pMessageForm, m_pMultiLang, this.Text, getText("FrmSaveProfile.msgOverwrite"), true) != DialogResult.Yes)
 					return;
 			}
 			fixed (char* szName = name)
@@ -312,14 +312,6 @@ namespace eNet
 			isShow = false;
 			m_isOKPressed = true;
 			Close();
-		}
-
-		private DialogResult showMessage(string tag, bool isYesNo)
-		{
-			m_pMessageForm = new FrmMessage(m_pMultiLang, this.Text, getText(tag), isYesNo);
-			DialogResult result = m_pMessageForm.ShowDialog(this);
-			m_pMessageForm = null;
-			return result;
 		}
 
 		/// <summary>

@@ -460,9 +460,7 @@ namespace eNet
         {
             if (VPNList.SelectedIndex != -1)
             {
-                m_pMessageForm = new FrmMessage(m_pMultiLang, caption, getText("FrmVPNSettings.msgRemove"), true);
-                DialogResult r = m_pMessageForm.ShowDialog(this);
-                m_pMessageForm = null;
+                DialogResult r = FrmMessage.ShowFor(this, ref m_pMessageForm, m_pMultiLang, caption, getText("FrmVPNSettings.msgRemove"), true);
                 if (r == DialogResult.Yes)
                 {
                     NativeMethods.DeleteRasConnection(VPNList.IndexOf(VPNList.SelectedIndex));

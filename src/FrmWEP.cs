@@ -397,9 +397,7 @@ namespace eNet
 				error = "FrmWEP.msgKeyLength";
 			if (error != null)
 			{
-				m_pfrmMessage = new FrmMessage(m_pMultiLang, getText("FrmWEP"), getText(error), false);
-				m_pfrmMessage.ShowDialog(this);
-				m_pfrmMessage = null;
+				FrmMessage.ShowFor(this, ref m_pfrmMessage, m_pMultiLang, getText("FrmWEP"), getText(error), false);
 				return;
 			}
 			DialogResult = DialogResult.OK;
