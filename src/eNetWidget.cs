@@ -208,14 +208,8 @@ namespace eNet
 			{
 				return null;
 			}
-			ALRIRIO_ENM_PROFILE* profile = (ALRIRIO_ENM_PROFILE*)NativeMethods.AllocBuff(ALRIRIO_ENM_PROFILE.Size);
-			string ssid = null;
-			if (m_pPfMgrAPI.getProfileData(m_ProfileDatabasePath, profileName, profile))
-			{
-				ssid = new string(profile->SSID);
-			}
-			NativeMethods.operator_delete(profile);
-			return ssid;
+			ALRIRIO_ENM_PROFILE profile = new ALRIRIO_ENM_PROFILE();
+			return m_pPfMgrAPI.getProfileData(m_ProfileDatabasePath, profileName, &profile) ? new string(profile.SSID) : null;
 		}
 		/// <summary>
 		/// Wired state and speed from this machine's first wired adapter that is up (diagnosis
