@@ -51,14 +51,10 @@ namespace eNet.Tests
         /// <summary>The page in a shown host window, its main UI a widget whose active profile is active.</summary>
         private static eNetPfManagerControl Page(Form host, string active)
         {
-            var page = new eNetPfManagerControl();
             var widget = new eNetWidget();
             typeof(eNetWidget).GetField("m_activeProfileName", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(widget, active);
             host.Disposed += (s, e) => widget.Dispose();
-            host.Controls.Add(page);
-            host.Show();
-            page.setMainUI(widget, widget.Handle);
-            return page;
+            return PageOf(host, widget);
         }
 
         private static void Select(eNetPfManagerControl page, string name)

@@ -25,6 +25,16 @@ namespace eNet.Tests
             return dir;
         }
 
+        /// <summary>The profile page in the shown host window, the widget its main UI (as the host joins them).</summary>
+        public static eNetPfManagerControl PageOf(Form host, eNetWidget widget)
+        {
+            var page = new eNetPfManagerControl();
+            host.Controls.Add(page);
+            host.Show();
+            page.setMainUI(widget, widget.Handle);
+            return page;
+        }
+
         public static T Get<T>(object owner, string field)
         {
             for (Type t = owner.GetType(); t != null; t = t.BaseType)

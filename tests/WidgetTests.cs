@@ -111,12 +111,9 @@ namespace eNet.Tests
         {
             Radio("Lab;3;0;85;54", "Cafe;2;1;40;11");
             using (var host = new Form())
-            using (var page = new eNetPfManagerControl())
             using (var w = Widget())
             {
-                host.Controls.Add(page);
-                host.Show();
-                page.setMainUI(w, w.Handle);
+                var page = PageOf(host, w);
                 page.DisablePfMgr();
                 Apply(w, page.Handle, "Work");
                 Assert.True(Get<Button>(page, "btnNewProfile").Enabled);
@@ -156,12 +153,9 @@ namespace eNet.Tests
         {
             Radio();
             using (var host = new Form())
-            using (var page = new eNetPfManagerControl())
             using (var w = Widget())
             {
-                host.Controls.Add(page);
-                host.Show();
-                page.setMainUI(w, w.Handle);
+                var page = PageOf(host, w);
                 Button button = Get<Button>(w, "imageBtnAP");
                 APList list = Get<APList>(w, "AP");
                 button.PerformClick();
