@@ -8,8 +8,9 @@ namespace eNet
 {
 	/// <summary>
 	/// New profile: its name (at most 63 characters), its wireless network (the SSIDs the card sees)
-	/// and whether to apply it at once. OK writes name and SSID into the caller's block and hides
-	/// the wizard; the caller reads the result when it is no longer visible.
+	/// and whether to apply it at once. OK writes name and SSID into the caller's block. Shown
+	/// modally (the edit page) it ends as a dialog; else it hides, and the caller reads the result
+	/// when it is no longer visible.
 	/// </summary>
 	public unsafe class FrmPfWizard : Acer.Empowering.Windows.Forms.Dialog
 	{
@@ -168,13 +169,19 @@ namespace eNet
 				NativeMethods.wcscpy_s(m_pProfile->SSID, (uint)33, szSSID);
 			}
 			m_isOKPressed = true;
-			Hide();
+			if (Modal)
+				DialogResult = DialogResult.OK;
+			else
+				Hide();
 		}
 
 		private void btnCancel_Click(object sender, EventArgs e)
 		{
 			m_isOKPressed = false;
-			Hide();
+			if (Modal)
+				DialogResult = DialogResult.Cancel;
+			else
+				Hide();
 		}
 
 		protected override void OnFormClosing(FormClosingEventArgs e)

@@ -118,22 +118,40 @@ namespace eNet.Tests
         }
 
         [Fact]
-        public void EditChangesTheNetworkAndAppliesTheActiveProfileAgain()
+        public void EditChangesTheNetworkAppliesTheActiveProfileAgainAndGivesTheWindowsBack()
         {
             Store("Home", "Home", "Work", "Office");
             using (var host = new Form())
             {
                 var page = Page(host, "Work");
+                var widget = Get<eNetWidget>(page, "MainUI");
+                widget.Show();
                 Select(page, "Work");
+                var edits = new List<Form>();
                 Modal(() => Click(page, "btnEditProfile"), f =>
                 {
+                    edits.Add(f);
                     Assert.False(Get<TextBox>(f, "txtProfileName").Enabled);
                     Assert.Equal("Office", Get<ComboBox>(f, "cboSSID").SelectedItem);
                     Get<ComboBox>(f, "cboSSID").SelectedItem = "Cafe";
                     Click(f, "btnOK");
                 });
+                Application.DoEvents();
                 Assert.Equal("Cafe", Ssid("Work"));
-                Assert.False(Get<Button>(page, "btnNewProfile").Enabled);
+                Assert.Equal("Cafe", new Wlan.WlanMgr().GetAssociation().SSID);
+                // Cancel changes nothing; after OK and after Cancel the dialog is gone and the windows behind it work again.
+                Select(page, "Work");
+                Modal(() => Click(page, "btnEditProfile"), f =>
+                {
+                    edits.Add(f);
+                    Get<ComboBox>(f, "cboSSID").SelectedItem = "Home";
+                    Click(f, "btnCancel");
+                });
+                Application.DoEvents();
+                Assert.Equal("Cafe", Ssid("Work"));
+                Assert.Equal(2, edits.Count);
+                Assert.DoesNotContain(edits, f => f.Visible);
+                Assert.True(host.Enabled && widget.Enabled && Get<Button>(page, "btnNewProfile").Enabled && Get<Button>(widget, "imageBtnAP").Enabled);
             }
         }
 
