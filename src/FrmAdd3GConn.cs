@@ -49,8 +49,8 @@ namespace eNet
         {
             m_pMultiLang = MultiLangObj;
             m_pPfMgrAPI = new PfMgrAPI();
-            // This 512-byte path buffer lives for the whole form. It is freed in Dispose only when
-            // disposing and components is non-null.
+            // This 512-byte path buffer lives for the whole form. It is freed in Dispose when
+            // disposing.
             char* ptr = (char*)NativeMethods.AllocBuff(512u);
             m_ProfileDatabasePath = ptr;
             NativeMethods.FormatProfileDatabasePath(ptr);
@@ -189,11 +189,13 @@ namespace eNet
 
         protected override unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
-            if (disposing && this.components != null)
+            if (disposing)
             {
                 NativeMethods.operator_delete(
                     (void*)this.m_ProfileDatabasePath);
-                components.Dispose();
+                this.m_ProfileDatabasePath = null;
+                if (this.components != null)
+                    components.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -94,10 +94,9 @@ namespace eNet
         {
             if( disposing )
             {
+                m_pMultiLang.__dtor();
                 if (components != null) 
                 {
-                    // Released only when components is not null, as in the CCX v4 form.
-                    m_pMultiLang.__dtor();
                     components.Dispose();
                 }
             }

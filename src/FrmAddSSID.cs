@@ -101,7 +101,7 @@ namespace eNet
             // NetworkNameEdit
             // 
             this.NetworkNameEdit.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Pixel);
-            this.NetworkNameEdit.ForeColor = this.lblDescription.ForeColor;
+            this.NetworkNameEdit.ForeColor = System.Drawing.Color.FromArgb(((System.Byte) (3)), ((System.Byte) (62)), ((System.Byte) (104)));
 
             this.NetworkNameEdit.Location = new System.Drawing.Point(160, 91);
             this.NetworkNameEdit.MaxLength = 32;

@@ -89,11 +89,9 @@ namespace eNet
         {
             if( disposing )
             {
+                m_pMultiLang.__dtor();
                 if (components != null) 
                 {
-                    // The language object is released only when components is not null, so with
-                    // components null it is not released here.
-                    m_pMultiLang.__dtor();
                     components.Dispose();
                 }
             }

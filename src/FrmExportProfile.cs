@@ -310,7 +310,9 @@ namespace eNet
 
 		private void lstProfile_ItemCheck(object sender, System.Windows.Forms.ItemCheckEventArgs e)
 		{
-			if( this.txtFileName.Text.Length != 0 && this.lstProfile.CheckedIndices.Count > 0)
+			// ItemCheck comes before the item's state changes, so the count takes its new state.
+			int checkedCount = this.lstProfile.CheckedIndices.Count + (e.NewValue == CheckState.Checked ? 1 : 0) - (e.CurrentValue == CheckState.Checked ? 1 : 0);
+			if( this.txtFileName.Text.Length != 0 && checkedCount > 0)
 				this.btnExport.Enabled = true;
 			else
 				this.btnExport.Enabled = false;

@@ -99,11 +99,10 @@ namespace eNet
 		{
 			if( disposing )
 			{
+				Marshal.FreeHGlobal((IntPtr)m_ProfileDatabasePath);
+				m_ProfileDatabasePath = null;
 				if(components != null)
 				{
-					// The path buffer is freed only when components is non-null, so its release is
-					// tied to that check.
-					Marshal.FreeHGlobal((IntPtr)m_ProfileDatabasePath);
 					components.Dispose();
 				}
 			}

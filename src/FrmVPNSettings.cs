@@ -362,7 +362,8 @@ namespace eNet
             sl = this.CBenableVPN.Size;            
             // The width follows the measured text plus a 20 px margin; a measured width of 85.3
             // gives 86 + 20 = 106.
-            sf = this.CBenableVPN.CreateGraphics().MeasureString(this.CBenableVPN.Text, this.CBenableVPN.Font);
+            using (Graphics g = this.CBenableVPN.CreateGraphics())
+                sf = g.MeasureString(this.CBenableVPN.Text, this.CBenableVPN.Font);
             sl.Width = (int)Math.Ceiling(sf.Width) + 20;                                    
             this.CBenableVPN.Size = sl;
             //Line
@@ -523,6 +524,7 @@ namespace eNet
                 Marshal.FreeHGlobal(new IntPtr(RasEntryName));
                 // Cleared so OnFormClosing does not try to close a dialog that has already
                 // finished.
+                this.m_pAddConnection.Dispose();
                 this.m_pAddConnection = null;
             }
         }
@@ -551,6 +553,7 @@ namespace eNet
                 }
                 VPNList.SelectedIndex = selectIndex;                
             }
+            this.m_pAddConnection.Dispose();
             this.m_pAddConnection = null;            
         }
 

@@ -350,20 +350,24 @@ namespace eNet
 
 		private void EditNetworkKey_TextChanged(object sender, System.EventArgs e)
 		{
-			// Both fields share this handler, and it checks only the last character typed. Once
-			// one non-hex character appears, m_bKeyIsHex stays false until a field is emptied.
+			// Both fields share this handler, and it checks every character of the field changed,
+			// so a pasted or set key counts as well as a typed one.
 			string key = ( (TextBox) sender).Text;
 			char newChar;
 			char newCharUpperCase;
 			int keyLength = key.Length;
 			if(keyLength > 0)
 			{
-				newChar = key[keyLength-1];
-				newCharUpperCase = System.Char.ToUpper(newChar);
-				if(!System.Char.IsDigit(newChar) && (newCharUpperCase > 'F' || newCharUpperCase < 'A')) 
-                { 
-					m_bKeyIsHex = false; 
-                }
+				m_bKeyIsHex = true;
+				for(int i = 0; i < keyLength; i++)
+				{
+					newChar = key[i];
+					newCharUpperCase = System.Char.ToUpper(newChar);
+					if(!System.Char.IsDigit(newChar) && (newCharUpperCase > 'F' || newCharUpperCase < 'A')) 
+					{ 
+						m_bKeyIsHex = false; 
+					}
+				}
 			}
 			else 
             { 

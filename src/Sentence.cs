@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 namespace eNet
 {
@@ -50,9 +51,9 @@ namespace eNet
                 {
                     bHaveHyperlink = true;
 
-                    // Parse sentence into maximum of 4 string
-                    // abc<a>def</a>ghi<a>jkl</a>
-                    // abc , def , ghi , jkl
+                    // Parse sentence into maximum of 5 string
+                    // abc<a>def</a>ghi<a>jkl</a>mno
+                    // abc , def , ghi , jkl , mno
                     iSentenceType = 1;
                     if (iStartTag != 0)
                     {
@@ -82,6 +83,10 @@ namespace eNet
 
             if (bHaveHyperlink)
             {
+                // A sentence that starts with a link and goes on is parsed with an empty text
+                // before the link, which is taken off after the branches below.
+                Int32 iLead = (iStartTag == 0 && iSentenceType > 1) ? 1 : 0;
+                iSentenceType = iSentenceType + iLead;
                 szaParsedSentence = new string[iSentenceType];
                 baParsedIsHyperlink = new bool[iSentenceType];
                 // Count 1 means the whole sentence is one link, e.g. "<a>Help</a>" gives "Help":
@@ -119,7 +124,7 @@ namespace eNet
                     szaParsedSentence[2] = szTemp3;
                     baParsedIsHyperlink[2] = false;
                 }
-                else if (iSentenceType == 4)
+                else if (iSentenceType >= 4)
                 {
                     string szTemp1;
                     string szTemp2;
@@ -137,6 +142,16 @@ namespace eNet
                     szTemp4 = szSentence.Substring(iStartTag1 + 3, iEndTag1 - iStartTag1 - 3);
                     szaParsedSentence[3] = szTemp4;
                     baParsedIsHyperlink[3] = true;
+                    if (iSentenceType == 5)
+                    {
+                        szaParsedSentence[4] = szSentence.Substring(iEndTag1 + 4);
+                        baParsedIsHyperlink[4] = false;
+                    }
+                }
+                if (iLead == 1)
+                {
+                    szaParsedSentence = szaParsedSentence.Skip(1).ToArray();
+                    baParsedIsHyperlink = baParsedIsHyperlink.Skip(1).ToArray();
                 }
             }
         }

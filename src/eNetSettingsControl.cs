@@ -195,6 +195,7 @@ namespace eNet
             FrmVPNSettings frm = new FrmVPNSettings(m_pMultiLang);
             m_pVPNSetting = frm;
             frm.ShowDialog(this);
+            frm.Dispose();
             m_pVPNSetting = null;
         }
         private void btnNetInfo_Click(object sender, EventArgs e)
@@ -202,6 +203,7 @@ namespace eNet
             FrmNetInfo frm = new FrmNetInfo(m_pMultiLang);
             m_pFrmNetInfo = frm;
             frm.ShowDialog(this);
+            frm.Dispose();
             m_pFrmNetInfo = null;
         }
 
@@ -221,6 +223,7 @@ namespace eNet
         {
             FrmCCXv4Settings frm = new FrmCCXv4Settings();
             frm.ShowDialog(this);
+            frm.Dispose();
         }
 
         /// <summary>
@@ -245,6 +248,7 @@ namespace eNet
                     added[names.Length] = frm.getGroupName();
                     key.SetValue("AIDGroups", added, RegistryValueKind.MultiString);
                 }
+                frm.Dispose();
             }
         }
 

@@ -184,6 +184,12 @@ namespace eNet.Tests
             var two = new Sentence("See <a>A</a> or <a>B</a>");
             Assert.Equal(new[] { "See ", "A", " or ", "B" }, two.szaParsedSentence);
             Assert.Equal(new[] { false, true, false, true }, two.baParsedIsHyperlink);
+            var first = new Sentence("<a>Help</a> first");
+            Assert.Equal(new[] { "Help", " first" }, first.szaParsedSentence);
+            Assert.Equal(new[] { true, false }, first.baParsedIsHyperlink);
+            var five = new Sentence("See <a>A</a> or <a>B</a> now");
+            Assert.Equal(new[] { "See ", "A", " or ", "B", " now" }, five.szaParsedSentence);
+            Assert.Equal(new[] { false, true, false, true, false }, five.baParsedIsHyperlink);
         }
     }
 }

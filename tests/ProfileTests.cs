@@ -266,6 +266,15 @@ namespace eNet.Tests
             using (var host = new Form())
             {
                 var page = Page(host, "Work");
+                using (var dlg = new FrmExportProfile(new CMultiLang()))
+                {
+                    Get<TextBox>(dlg, "txtFileName").Text = "a.pf";
+                    var list = Get<CheckedListBox>(dlg, "lstProfile");
+                    list.SetItemChecked(0, true);
+                    Assert.True(Get<Button>(dlg, "btnExport").Enabled);
+                    list.SetItemChecked(0, false);
+                    Assert.False(Get<Button>(dlg, "btnExport").Enabled);
+                }
                 Assert.Empty(Export(page, Path.Combine(dir, "open.pf"), null, null));
                 Assert.Equal(new[] { "Enter a password, and the same password again to confirm it." }, Export(page, Path.Combine(dir, "locked.pf"), "secret", "other"));
                 Store("Work", "Cafe", "Lab", "Cafe");
