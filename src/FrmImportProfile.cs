@@ -158,6 +158,7 @@ namespace eNet
 				m_pPasswordForm = new FrmPassword(m_pMultiLang);
 				bool isOK = m_pPasswordForm.ShowDialog(this) == DialogResult.OK;
 				string typed = m_pPasswordForm.getPassword();
+				m_pPasswordForm.Dispose();
 				m_pPasswordForm = null;
 				if (!isOK)
 					return;

@@ -45,6 +45,7 @@ namespace eNet
 		{
 			holder = new FrmMessage(MultiLangObj, caption, message, isYesNo);
 			DialogResult result = holder.ShowDialog(owner);
+			holder.Dispose();
 			holder = null;
 			return result;
 		}

@@ -282,6 +282,7 @@ namespace eNet
             }
             // Cleared after the dialog closes so ClosePage does not act on a dialog that is
             // already gone.
+            dlg.Dispose();
             frmImportProfile = null;
          }
 
@@ -291,6 +292,7 @@ namespace eNet
             FrmExportProfile dlg = new FrmExportProfile(m_pMultiLang);
             frmExportProfile = dlg;
             dlg.ShowDialog();
+            dlg.Dispose();
             // The field is cleared before 1327 is posted, so ClosePage never sees a closed export
             // dialog.
             frmExportProfile = null;
@@ -412,6 +414,7 @@ namespace eNet
             m_pProfileEdit = new FrmPfEdit(m_pMultiLang, profile);
             showModal(m_pProfileEdit);
             bool isOK = m_pProfileEdit.isOKPressed();
+            m_pProfileEdit.Dispose();
             m_pProfileEdit = null;
             if (!isOK)
                 return;
@@ -437,6 +440,7 @@ namespace eNet
             DialogResult result = showModal(frmRename);
             string newName = frmRename.getprofileName();
             bool isOverwrite = frmRename.isOverwriteProfile();
+            frmRename.Dispose();
             frmRename = null;
             NativeMethods.DeleteProfileVector(names);
             if (result != DialogResult.OK)
@@ -459,6 +463,7 @@ namespace eNet
         {
             m_pMessageForm = new FrmMessage(m_pMultiLang, getText("eNetPfManagerControl.btnDeleteProfile"), getText("eNetPfManagerControl.msgDelete"), true);
             DialogResult answer = showModal(m_pMessageForm);
+            m_pMessageForm.Dispose();
             m_pMessageForm = null;
             if (answer != DialogResult.Yes)
                 return;
