@@ -204,7 +204,7 @@ namespace eNet
 			if( disposing && components != null )
 			{
 				// Frees the database path only on an explicit dispose while components exist.
-				NativeMethods.bkj(m_ProfileDatabasePath);
+				Marshal.FreeHGlobal(m_ProfileDatabasePath);
 				components.Dispose();
 			}
 			base.Dispose( disposing );

@@ -217,7 +217,7 @@ namespace eNet
 			// while components exist; the finalizer path frees neither.
 			if( disposing && components != null )
 			{
-				NativeMethods.bkj(m_ProfileDatabasePath);
+				Marshal.FreeHGlobal(m_ProfileDatabasePath);
 				if (c_FileName != IntPtr.Zero)
 				{
 					// The buffer comes from the unmanaged heap and is freed here once; a zero

@@ -34,11 +34,6 @@ namespace eNet
             Marshal.FreeHGlobal((IntPtr)p);
         }
 
-        public static void bkj(IntPtr p)
-        {
-            Marshal.FreeHGlobal(p);
-        }
-
         /// <summary>Copies src with its terminating zero; at most size - 1 chars are kept.</summary>
         public static void wcscpy_s(char* dst, uint size, char* src)
         {
@@ -101,7 +96,7 @@ namespace eNet
         }
 
         /// <summary>The folder of the running assembly.</summary>
-        public static string apd()
+        public static string GetInstallPath()
         {
             return Path.GetDirectoryName(typeof(NativeMethods).Assembly.Location);
         }

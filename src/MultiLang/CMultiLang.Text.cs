@@ -8,7 +8,7 @@ namespace eNet.MultiLang
       /// <summary>
       /// Opens Lang/English.lng in the install folder.
       /// </summary>
-      public CMultiLang() : this(Path.Combine(NativeMethods.apd(), "Lang", "English.lng"))
+      public CMultiLang() : this(Path.Combine(NativeMethods.GetInstallPath(), "Lang", "English.lng"))
       {
       }
 

@@ -9,7 +9,7 @@ namespace eNet.MultiLang
       }
       public String getInstallPath()
       {
-         return NativeMethods.apd();
+         return NativeMethods.GetInstallPath();
       
       }
       public int getHandle()
