@@ -94,7 +94,7 @@ namespace eNet
         {
             if( disposing )
             {
-                m_pMultiLang.__dtor();
+                m_pMultiLang.Dispose();
                 if (components != null) 
                 {
                     components.Dispose();

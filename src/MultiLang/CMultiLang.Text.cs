@@ -3,7 +3,7 @@ using System.IO;
 
 namespace eNet.MultiLang
 {
-   public partial class CMultiLang
+   public partial class CMultiLang : IDisposable
    {
       /// <summary>
       /// Opens Lang/English.lng in the install folder.

@@ -19,7 +19,7 @@ namespace eNet.MultiLang
       }
       private int handle;
 
-      public void __dtor()
+      public void Dispose()
       {
       	System.GC.SuppressFinalize(this);
       	// Suppresses finalization before running Finalize directly, so the finalizer runs once
