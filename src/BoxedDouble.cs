@@ -1,6 +1,6 @@
 using System;
 
-class __boxed_System_Double
+class BoxedDouble
 {
 	/// <summary>
 	/// Holds one Double in a reference type so callers can share and change it.

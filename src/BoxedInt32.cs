@@ -1,7 +1,7 @@
 using System;
 
 
-class __boxed_System_Int32
+class BoxedInt32
 {
 	/// <summary>
 	/// Holds one Int32 in a reference type so callers can share and change it.
