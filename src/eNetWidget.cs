@@ -275,24 +275,19 @@ namespace eNet
 		public void ClosePage()
 		{
 			m_FirstSync = true;
-			FrmWEP wepForm;
-			FrmSaveProfile saveProfileForm;
-			FrmMessage messageForm = m_pMessageForm;
-			if (messageForm != null)
+			if (m_pMessageForm != null)
 			{
-				messageForm.Close();
+				m_pMessageForm.Close();
 				m_pMessageForm = null;
 			}
-			saveProfileForm = m_pSaveProfileForm;
-			if (saveProfileForm != null)
+			if (m_pSaveProfileForm != null)
 			{
-				saveProfileForm.Close();
+				m_pSaveProfileForm.Close();
 				m_pSaveProfileForm = null;
 			}
-			wepForm = m_pfrmWEP;
-			if (wepForm != null)
+			if (m_pfrmWEP != null)
 			{
-				wepForm.Close();
+				m_pfrmWEP.Close();
 				m_pfrmWEP = null;
 			}
 		}
@@ -343,8 +338,7 @@ namespace eNet
 		/// </summary>
 		public void setLANStatusStr(string speed)
 		{
-			Label label = labelLAN;
-			if (label != null)
+			if (labelLAN != null)
 			{
 				if (m_LANMediaState && m_LANdiagnosisResult)
 				{
@@ -354,12 +348,12 @@ namespace eNet
 					}
 					else
 					{
-						label.Text = sz_ConnStatusStr;
+						labelLAN.Text = sz_ConnStatusStr;
 					}
 				}
 				else
 				{
-					label.Text = sz_DisconnStatusStr;
+					labelLAN.Text = sz_DisconnStatusStr;
 				}
 			}
 		}
@@ -388,7 +382,7 @@ namespace eNet
 		/// 1, 2 and 3 map to the A, B and G icons; any other value gives no band icon. Open
 		/// networks get no key icon.
 		/// </summary>
-		public void AddAPList(string APName, int Band, [MarshalAs(UnmanagedType.U1)] bool isOpen, [MarshalAs(UnmanagedType.U1)] bool isInProfile)
+		public void AddAPList(string APName, int Band, bool isOpen, bool isInProfile)
 		{
 			Image keyImage;
 			Image bandImage;
@@ -499,8 +493,7 @@ namespace eNet
 		{
 			// Invoke runs getAssocInfo on the UI thread and blocks the caller until it returns, so
 			// this can be called from a worker thread.
-			MethodInvoker invoker = new MethodInvoker(getAssocInfo);
-			((Control)this).Invoke(invoker);
+			Invoke(new MethodInvoker(getAssocInfo));
 		}
 		public override string getText(string tag)
 		{
@@ -525,41 +518,33 @@ namespace eNet
 			m_monitorAdapterTimer = new System.Windows.Forms.Timer(components);
 			SuspendLayout();
 			imgKey.Image = (System.Drawing.Image)resources.GetObject("imgKey.Image");
-			System.Drawing.Point location = new System.Drawing.Point(112, 128);
-			imgKey.Location = location;
+			imgKey.Location = new System.Drawing.Point(112, 128);
 			imgKey.Name = "imgKey";
-			System.Drawing.Size size = new System.Drawing.Size(11, 14);
-			imgKey.Size = size;
+			imgKey.Size = new System.Drawing.Size(11, 14);
 			imgKey.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
 			imgKey.TabIndex = 0;
 			imgKey.TabStop = false;
 			imgKey.Visible = false;
 			imgBandA.Image = (System.Drawing.Image)resources.GetObject("imgBandA.Image");
-			System.Drawing.Point location2 = new System.Drawing.Point(128, 128);
-			imgBandA.Location = location2;
+			imgBandA.Location = new System.Drawing.Point(128, 128);
 			imgBandA.Name = "imgBandA";
-			System.Drawing.Size size2 = new System.Drawing.Size(11, 14);
-			imgBandA.Size = size2;
+			imgBandA.Size = new System.Drawing.Size(11, 14);
 			imgBandA.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
 			imgBandA.TabIndex = 1;
 			imgBandA.TabStop = false;
 			imgBandA.Visible = false;
 			imgBandB.Image = (System.Drawing.Image)resources.GetObject("imgBandB.Image");
-			System.Drawing.Point location3 = new System.Drawing.Point(144, 128);
-			imgBandB.Location = location3;
+			imgBandB.Location = new System.Drawing.Point(144, 128);
 			imgBandB.Name = "imgBandB";
-			System.Drawing.Size size3 = new System.Drawing.Size(11, 14);
-			imgBandB.Size = size3;
+			imgBandB.Size = new System.Drawing.Size(11, 14);
 			imgBandB.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
 			imgBandB.TabIndex = 2;
 			imgBandB.TabStop = false;
 			imgBandB.Visible = false;
 			imgBandG.Image = (System.Drawing.Image)resources.GetObject("imgBandG.Image");
-			System.Drawing.Point location4 = new System.Drawing.Point(160, 128);
-			imgBandG.Location = location4;
+			imgBandG.Location = new System.Drawing.Point(160, 128);
 			imgBandG.Name = "imgBandG";
-			System.Drawing.Size size4 = new System.Drawing.Size(11, 14);
-			imgBandG.Size = size4;
+			imgBandG.Size = new System.Drawing.Size(11, 14);
 			imgBandG.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
 			imgBandG.TabIndex = 3;
 			imgBandG.TabStop = false;
@@ -567,10 +552,6 @@ namespace eNet
 			m_monitorAdapterTimer.Enabled = true;
 			m_monitorAdapterTimer.Interval = 2000;
 			m_monitorAdapterTimer.Tick += new System.EventHandler(m_monitorAdapterTimer_Tick);
-			System.Drawing.Size autoScaleBaseSize = base.AutoScaleBaseSize;
-			base.AutoScaleBaseSize = autoScaleBaseSize;
-			System.Drawing.Size clientSize = base.ClientSize;
-			base.ClientSize = clientSize;
 			Controls.Add(imgBandG);
 			Controls.Add(imgBandB);
 			Controls.Add(imgBandA);
