@@ -49,14 +49,13 @@ namespace eNet
             this.myhandle = (int)this.Handle;
             // The buffer must outlive this constructor because m_ProfileDatabasePath keeps
             // pointing at it.
-            char* path = (char*)NativeMethods.AllocBuff((uint)512);     
-            this.m_ProfileDatabasePath = path;
+            this.m_ProfileDatabasePath = (char*)NativeMethods.AllocBuff(512);
             // bEnableLog is never assigned in this class, so during construction it is false and
             // the overload without a log file is taken.
             if (bEnableLog)
-                NativeMethods.FormatProfileDatabasePath(path, this.szLogFile);
+                NativeMethods.FormatProfileDatabasePath(this.m_ProfileDatabasePath, this.szLogFile);
             else
-                NativeMethods.FormatProfileDatabasePath(path);
+                NativeMethods.FormatProfileDatabasePath(this.m_ProfileDatabasePath);
             this.m_pPfMgrAPI = new PfMgrAPI();
             this.m_pMultiLang = new CMultiLang();
             this.InitializeComponent();
@@ -64,7 +63,7 @@ namespace eNet
             this.initUI();
             // Raw native block of 32268 bytes shared by the wizard callbacks; its first bytes are
             // read as the wide-char profile name.
-            this.profile = (ALRIRIO_ENM_PROFILE*)NativeMethods.operator_new((uint)32268);
+            this.profile = (ALRIRIO_ENM_PROFILE*)NativeMethods.operator_new(ALRIRIO_ENM_PROFILE.Size);
             // hwdMainUI has not been set by this point, so this message goes to whatever window
             // handle the field holds.
             getActiveProfileName();
@@ -83,46 +82,39 @@ namespace eNet
         /// </summary>
         public void ClosePage()
         {
-            FrmPfWizard pNewProfileWizard = this.m_pNewProfileWizard;
-            if (pNewProfileWizard != null)
+            if (this.m_pNewProfileWizard != null)
             {
-                pNewProfileWizard.ClosePage();
+                this.m_pNewProfileWizard.ClosePage();
                 this.m_pNewProfileWizard = null;
             }
-            FrmPfEdit pProfileEdit = this.m_pProfileEdit;
-            if (pProfileEdit != null)
+            if (this.m_pProfileEdit != null)
             {
-                pProfileEdit.ClosePage();
+                this.m_pProfileEdit.ClosePage();
                 this.m_pProfileEdit = null;
             }
-            FrmMessage pMessageForm = this.m_pMessageForm;
-            if (pMessageForm != null)
+            if (this.m_pMessageForm != null)
             {
-                pMessageForm.Close();
+                this.m_pMessageForm.Close();
                 this.m_pMessageForm = null;
             }
-            FrmImportProfile importForm = this.frmImportProfile;
-            if (importForm != null)
+            if (this.frmImportProfile != null)
             {
-                importForm.ClosePage();
+                this.frmImportProfile.ClosePage();
                 this.frmImportProfile = null;
             }
-            FrmExportProfile exportForm = this.frmExportProfile;
-            if (exportForm != null)
+            if (this.frmExportProfile != null)
             {
-                exportForm.ClosePage();
+                this.frmExportProfile.ClosePage();
                 this.frmExportProfile = null;
             }
-            FrmRename pRenameForm = this.frmRename;
-            if (pRenameForm != null)
+            if (this.frmRename != null)
             {
-                pRenameForm.Close();
+                this.frmRename.Close();
                 this.frmRename = null;
             }
-            FrmRename pchangeProfileNameForm = this.m_pchangeProfileNameForm;
-            if (pchangeProfileNameForm != null)
+            if (this.m_pchangeProfileNameForm != null)
             {
-                pchangeProfileNameForm.Close();
+                this.m_pchangeProfileNameForm.Close();
                 this.m_pchangeProfileNameForm = null;
             }
         }
@@ -160,7 +152,7 @@ namespace eNet
         {
             // The control's own handle is passed as lParam, so the main window knows where to send
             // its reply.
-            NativeMethods.SendMessageW(this.hwdMainUI, 1301, (uint)0, this.myhandle);
+            NativeMethods.SendMessageW(this.hwdMainUI, 1301, 0, this.myhandle);
         }
 
         public void setActiveProfileItem()
@@ -210,44 +202,41 @@ namespace eNet
             {
                 // Posted whether or not OK was pressed, so the main window always gets these two
                 // messages when the wizard closes.
-                NativeMethods.PostMessageW(hwdMainUI, 1279, (uint)1, 0);
-                NativeMethods.PostMessageW(hwdMainUI, 1327, (uint)0, 0);
-                FrmPfWizard sender2 = m_pNewProfileWizard;
+                NativeMethods.PostMessageW(hwdMainUI, 1279, 1, 0);
+                NativeMethods.PostMessageW(hwdMainUI, 1327, 0, 0);
                 // The apply flag is read before any profile data is written, while the wizard
                 // still holds it.
-                bool isApply = sender2.isApplyCurrProfile();
-                if (sender2.isOKPressed())
+                bool isApply = m_pNewProfileWizard.isApplyCurrProfile();
+                if (m_pNewProfileWizard.isOKPressed())
                 {
-                    if (sender2.isProfilenameOverwrite())
+                    if (m_pNewProfileWizard.isProfilenameOverwrite())
                     {
-                        ALRIRIO_ENM_PROFILE* profilePtr = profile;
                         // Overwrite path: the profile's own leading name acts as the key, so the
                         // existing entry is replaced in place and no new list item is added.
-                        m_pPfMgrAPI.modifyProfileData(m_ProfileDatabasePath, (char*)profilePtr, profilePtr);
+                        m_pPfMgrAPI.modifyProfileData(m_ProfileDatabasePath, (char*)profile, profile);
                     }
                     else
                     {
                         m_pPfMgrAPI.addProfileData(m_ProfileDatabasePath, profile);
                         lstProfile.Items.Add(new ListBoxItem(new string((char*)profile), null));
-                        NativeMethods.PostMessageW(hwdMainUI, 1319u, (uint)0, 0);
+                        NativeMethods.PostMessageW(hwdMainUI, 1319, 0, 0);
                     }
                     // 128 bytes hold 64 wide chars, which matches the length limit passed to
                     // wcscpy_s. The buffer is handed to PostMessageW and is not freed here.
-                    char* profileName = (char*)NativeMethods.AllocBuff((uint)128);
-                    NativeMethods.wcscpy_s(profileName, (uint)64, (char*)profile);
+                    char* profileName = (char*)NativeMethods.AllocBuff(128);
+                    NativeMethods.wcscpy_s(profileName, 64, (char*)profile);
                     if (!isApply && !m_pNewProfileWizard.isOverWriteActiveProfile())
                     {
                         // The profile is neither applied nor the active one, so the main window
                         // only needs to hear the new name.
-                        NativeMethods.PostMessageW(hwdMainUI, 1299, (uint)0, profileName);
+                        NativeMethods.PostMessageW(hwdMainUI, 1299, 0, profileName);
                     }
                     else
                     {
-                        IntPtr myhandle = this.Handle;
                         // Applying or overwriting the active profile: the main window is given
                         // this control's handle and the name, and the manager stays disabled until
                         // it is enabled again.
-                        NativeMethods.PostMessageW(hwdMainUI, 1303, myhandle.ToPointer(), profileName);
+                        NativeMethods.PostMessageW(hwdMainUI, 1303, this.Handle.ToPointer(), profileName);
                         DisablePfMgr();
                     }
                     refreshProfileList();
@@ -259,11 +248,11 @@ namespace eNet
         {
             // 1326 is posted before the modal dialog opens and 1327 after it closes, on every
             // path, so the two stay paired.
-            NativeMethods.PostMessageW(hwdMainUI, 1326u, (uint)0, 0);
+            NativeMethods.PostMessageW(hwdMainUI, 1326, 0, 0);
             FrmImportProfile dlg = new FrmImportProfile(m_pMultiLang, hwdMainUI);
             frmImportProfile = dlg;
             DialogResult status = dlg.ShowDialog();
-            NativeMethods.PostMessageW(hwdMainUI, 1327u, (uint)0, 0);
+            NativeMethods.PostMessageW(hwdMainUI, 1327, 0, 0);
             
             if (status == DialogResult.OK)
             {
@@ -271,13 +260,12 @@ namespace eNet
                 {
                     // 512 bytes hold 256 wide chars, matching the limit passed to wcscpy_s. The
                     // copy is posted to the main window and is not freed here.
-                    char* activeName = (char*)NativeMethods.AllocBuff((uint)512);
+                    char* activeName = (char*)NativeMethods.AllocBuff(512);
                     NativeMethods.wcscpy_s(activeName, 256, m_activeProfileName);
-                    IntPtr myhandle = this.Handle;
-                    NativeMethods.PostMessageW(hwdMainUI, 1303, myhandle.ToPointer(), activeName);
+                    NativeMethods.PostMessageW(hwdMainUI, 1303, this.Handle.ToPointer(), activeName);
                     DisablePfMgr();
                 }
-                NativeMethods.PostMessageW(hwdMainUI, 1319u, (uint)0, 0);
+                NativeMethods.PostMessageW(hwdMainUI, 1319, 0, 0);
                 this.refreshProfileList();
             }
             // Cleared after the dialog closes so ClosePage does not act on a dialog that is
@@ -288,7 +276,7 @@ namespace eNet
 
         private void btnExportProfile_Click(object sender, EventArgs e)
         {
-            NativeMethods.PostMessageW(hwdMainUI, 1326u, (uint)0, 0);
+            NativeMethods.PostMessageW(hwdMainUI, 1326, 0, 0);
             FrmExportProfile dlg = new FrmExportProfile(m_pMultiLang);
             frmExportProfile = dlg;
             dlg.ShowDialog();
@@ -296,7 +284,7 @@ namespace eNet
             // The field is cleared before 1327 is posted, so ClosePage never sees a closed export
             // dialog.
             frmExportProfile = null;
-            NativeMethods.PostMessageW(hwdMainUI, 1327u, (uint)0, 0);
+            NativeMethods.PostMessageW(hwdMainUI, 1327, 0, 0);
         }
 
         /// <summary>
@@ -379,9 +367,9 @@ namespace eNet
         /// </summary>
         private DialogResult showModal(Form dialog)
         {
-            NativeMethods.PostMessageW(hwdMainUI, 1326u, (uint)0, 0);
+            NativeMethods.PostMessageW(hwdMainUI, 1326, 0, 0);
             DialogResult result = dialog.ShowDialog();
-            NativeMethods.PostMessageW(hwdMainUI, 1327u, (uint)0, 0);
+            NativeMethods.PostMessageW(hwdMainUI, 1327, 0, 0);
             return result;
         }
 
@@ -391,9 +379,9 @@ namespace eNet
         /// </summary>
         private void applyProfile(string name)
         {
-            char* profileName = (char*)NativeMethods.AllocBuff((uint)128);
+            char* profileName = (char*)NativeMethods.AllocBuff(128);
             fixed (char* src = name)
-                NativeMethods.wcscpy_s(profileName, (uint)64, src);
+                NativeMethods.wcscpy_s(profileName, 64, src);
             NativeMethods.PostMessageW(hwdMainUI, 1303, this.Handle.ToPointer(), profileName);
             DisablePfMgr();
         }
@@ -401,7 +389,7 @@ namespace eNet
         /// <summary>The wizard runs without blocking; NewProfileVisibleChanged takes its result.</summary>
         private void btnNewProfile_Click(object sender, EventArgs e)
         {
-            NativeMethods.PostMessageW(hwdMainUI, 1326u, (uint)0, 0);
+            NativeMethods.PostMessageW(hwdMainUI, 1326, 0, 0);
             m_pNewProfileWizard = new FrmPfWizard(m_pMultiLang, profile, m_pPfMgrAPI.getProfileNames(m_ProfileDatabasePath), activeProfileName());
             m_pNewProfileWizard.VisibleChanged += new EventHandler(NewProfileVisibleChanged);
             m_pNewProfileWizard.Show();
@@ -450,12 +438,12 @@ namespace eNet
                 if (isOverwrite && string.Compare(oldName, newName, true) != 0)
                     m_pPfMgrAPI.deleteProfileData(m_ProfileDatabasePath, szNew);
                 m_pPfMgrAPI.getProfileData(m_ProfileDatabasePath, oldName, profile);
-                NativeMethods.wcscpy_s((char*)profile, (uint)64, szNew);
+                NativeMethods.wcscpy_s((char*)profile, 64, szNew);
                 m_pPfMgrAPI.modifyProfileData(m_ProfileDatabasePath, szOld, profile);
             }
             if (string.Compare(oldName, activeProfileName(), true) == 0)
                 applyProfile(newName);
-            NativeMethods.PostMessageW(hwdMainUI, 1319u, (uint)0, 0);
+            NativeMethods.PostMessageW(hwdMainUI, 1319, 0, 0);
             refreshProfileList();
         }
 
@@ -470,54 +458,49 @@ namespace eNet
             fixed (char* name = lstProfile.SelectedItem.ToString())
                 deleteSelectedProfile(name);
             refreshProfileList();
-            NativeMethods.PostMessageW(hwdMainUI, 1319u, (uint)0, 0);
+            NativeMethods.PostMessageW(hwdMainUI, 1319, 0, 0);
         }
 
         private void initUI()
         {
-            Point point = new Point();
-            Size size = new Size();
-            point = this.spLine.Location;
+            Point point = this.spLine.Location;
+            Size size;
             // The separator starts 3 px right of the label. For example, a label at X=10 and width
             // 80 gives X=93, and the line stretches to 25 px short of the control's right edge.
-            int y2 = (3 + this.lblPfManager.Location.X) + this.lblPfManager.Size.Width;
-            point.X = y2;
+            point.X = (3 + this.lblPfManager.Location.X) + this.lblPfManager.Size.Width;
             this.spLine.Location = point;
             size=this.spLine.Size;
-            int num2 = (this.Size.Width - 25) - point.X;
-            size.Width = num2;
+            size.Width = (this.Size.Width - 25) - point.X;
             this.spLine.Size=size;
-            // The right edge of each of the four buttons plus a 6 px margin; num ends up as the
-            // largest of them.
-            int num3 = (this.btnRenameProfile.Location.X + this.btnRenameProfile.Size.Width) + 6;
-            int num4 = (this.btnNewProfile.Location.X + this.btnNewProfile.Size.Width) + 6;
-            int num5 = (this.btnEditProfile.Location.X + this.btnEditProfile.Size.Width) + 6;
-            int num6 = (this.btnDeleteProfile.Location.X + this.btnDeleteProfile.Size.Width) + 6;
-            int num = num3;
-            if (num4 > num)
+            // The right edge of each of the four buttons plus a 6 px margin; buttonsRight ends up
+            // as the largest of them.
+            int renameRight = (this.btnRenameProfile.Location.X + this.btnRenameProfile.Size.Width) + 6;
+            int newRight = (this.btnNewProfile.Location.X + this.btnNewProfile.Size.Width) + 6;
+            int editRight = (this.btnEditProfile.Location.X + this.btnEditProfile.Size.Width) + 6;
+            int deleteRight = (this.btnDeleteProfile.Location.X + this.btnDeleteProfile.Size.Width) + 6;
+            int buttonsRight = renameRight;
+            if (newRight > buttonsRight)
             {
-                num = num4;
+                buttonsRight = newRight;
             }
-            if (num5 > num)
+            if (editRight > buttonsRight)
             {
-                num = num5;
+                buttonsRight = editRight;
             }
-            if (num6 > num)
+            if (deleteRight > buttonsRight)
             {
-                num = num6;
+                buttonsRight = deleteRight;
             }
-            // If the buttons would overflow the control, width - num is negative, so the list
-            // shrinks and the buttons move left by that same amount.
-            if (num > this.Width)
+            // If the buttons would overflow the control, width - buttonsRight is negative, so the
+            // list shrinks and the buttons move left by that same amount.
+            if (buttonsRight > this.Width)
             {
                 size = this.lstProfile.Size;
-                int width = this.Width - num;
-                size.Width += width;
+                size.Width += this.Width - buttonsRight;
                 this.lstProfile.Size = size;
                 // All four buttons share the shifted X of the rename button and keep their own Y.
                 point = this.btnRenameProfile.Location;
-                int x = this.Width - num;
-                point.X += x;
+                point.X += this.Width - buttonsRight;
                 this.btnRenameProfile.Location = point;
                 point.Y = this.btnNewProfile.Location.Y;
                 this.btnNewProfile.Location = point;
@@ -527,21 +510,21 @@ namespace eNet
                 this.btnDeleteProfile.Location= point;
                 // The four buttons are then given the width of the widest one, so their edges line
                 // up.
-                int num8 = this.btnRenameProfile.Size.Width;
-                if (this.btnNewProfile.Size.Width > num8)
+                int widestButton = this.btnRenameProfile.Size.Width;
+                if (this.btnNewProfile.Size.Width > widestButton)
                 {
-                    num8 = this.btnNewProfile.Size.Width;
+                    widestButton = this.btnNewProfile.Size.Width;
                 }
-                if (this.btnEditProfile.Size.Width > num8)
+                if (this.btnEditProfile.Size.Width > widestButton)
                 {
-                    num8 = this.btnEditProfile.Size.Width;
+                    widestButton = this.btnEditProfile.Size.Width;
                 }
-                if (this.btnDeleteProfile.Size.Width > num8)
+                if (this.btnDeleteProfile.Size.Width > widestButton)
                 {
-                    num8 = this.btnDeleteProfile.Size.Width;
+                    widestButton = this.btnDeleteProfile.Size.Width;
                 }
                 size = this.btnRenameProfile.Size;
-                size.Width = num8;
+                size.Width = widestButton;
                 this.btnRenameProfile.Size = size;
                 this.btnNewProfile.Size = size;
                 this.btnEditProfile.Size = size;
@@ -551,12 +534,9 @@ namespace eNet
             point = this.btnExportProfile.Location;
             // Export is right-aligned with the list's right edge, and import sits 6 px to the left
             // of export.
-            y2 = this.lstProfile.Location.X - this.btnExportProfile.Width;
-            int num14 = this.lstProfile.Size.Width + y2;
-            point.X = num14;
+            point.X = this.lstProfile.Size.Width + this.lstProfile.Location.X - this.btnExportProfile.Width;
             this.btnExportProfile.Location=point;
-            int num15 = -6 - this.btnImportProfile.Size.Width;
-            point.X += num15;
+            point.X -= 6 + this.btnImportProfile.Size.Width;
             this.btnImportProfile.Location=point;
         }
 
