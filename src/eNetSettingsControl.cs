@@ -75,16 +75,14 @@ namespace eNet
 
         public void ClosePage()
         {
-            FrmVPNSettings pVPNSetting = this.m_pVPNSetting;
-            if (pVPNSetting != null)
+            if (this.m_pVPNSetting != null)
             {
-                pVPNSetting.ClosePage();
+                this.m_pVPNSetting.ClosePage();
                 this.m_pVPNSetting = null;
             }
-            FrmNetInfo pFrmNetInfo = this.m_pFrmNetInfo;
-            if (pFrmNetInfo != null)
+            if (this.m_pFrmNetInfo != null)
             {
-                pFrmNetInfo.Close();
+                this.m_pFrmNetInfo.Close();
                 this.m_pFrmNetInfo = null;
             }
         }
@@ -116,48 +114,41 @@ namespace eNet
         /// </summary>
         private void initUI()
         {
-            Point point = new Point();
-            point = this.pictureBox1.Location;
-            int num = this.lblNetInfo.Location.X + this.lblNetInfo.Width;
-            point.X = num + 3;
+            Point point = this.pictureBox1.Location;
+            point.X = this.lblNetInfo.Location.X + this.lblNetInfo.Width + 3;
             this.pictureBox1.Location = point;
             this.pictureBox1.Width = (base.Width - 25) - point.X;
             point = this.pictureBox2.Location;
-            num = this.lblnetCards.Location.X + this.lblnetCards.Width;
-            point.X = num + 3;
+            point.X = this.lblnetCards.Location.X + this.lblnetCards.Width + 3;
             this.pictureBox2.Location = point;
             this.pictureBox2.Width = (base.Width - 25) - point.X;
             point = this.pictureBox3.Location;
-            num = this.lblVPN.Location.X + this.lblVPN.Width;
-            point.X = num + 3;
+            point.X = this.lblVPN.Location.X + this.lblVPN.Width + 3;
             this.pictureBox3.Location = point;
             this.pictureBox3.Width = (base.Width - 25) - point.X;
             point = this.pictureBox4.Location;
-            num = this.lblAIDGroup.Location.X + this.lblAIDGroup.Width;
-            point.X = num + 3;
+            point.X = this.lblAIDGroup.Location.X + this.lblAIDGroup.Width + 3;
             this.pictureBox4.Location = point;
             this.pictureBox4.Width = (base.Width - 25) - point.X;
             point = this.pictureBox5.Location;
-            num = this.lblCCXv4.Location.X + this.lblCCXv4.Width;
-            point.X = num + 3;
+            point.X = this.lblCCXv4.Location.X + this.lblCCXv4.Width + 3;
             this.pictureBox5.Location = point;
             this.pictureBox5.Width = (base.Width - 25) - point.X;
             point = this.UseSSO.Location;
             // The offset is measured from Label4's bottom plus 7 px. UseSSO, lblNetInfo,
-            // pictureBox1 and btnNetInfo are all moved down by the same num3, so they keep their
+            // pictureBox1 and btnNetInfo are all moved down by the same offset, so they keep their
             // positions relative to each other.
-            int num2 = (int)(7.0 - point.Y) + this.Label4.Size.Height;
-            int num3 = this.Label4.Location.Y + num2;
-            point.Y += num3;
+            int offset = this.Label4.Location.Y + (7 - point.Y) + this.Label4.Size.Height;
+            point.Y += offset;
             this.UseSSO.Location = point;
             point = this.lblNetInfo.Location;
-            point.Y += num3;
+            point.Y += offset;
             this.lblNetInfo.Location = point;
             point = this.pictureBox1.Location;
-            point.Y += num3;
+            point.Y += offset;
             this.pictureBox1.Location = point;
             point = this.btnNetInfo.Location;
-            point.Y += num3;
+            point.Y += offset;
             this.btnNetInfo.Location = point;
             this.Tab.SelectedIndex = 0;
         }
@@ -212,8 +203,7 @@ namespace eNet
         /// </summary>
         private void eNetSettingsControl_VisibleChanged(object sender, EventArgs e)
         {
-            bool visible = true;
-            if (base.Visible == visible)
+            if (this.Visible)
             {
                 Tab.SelectedIndex = 0;
             }
