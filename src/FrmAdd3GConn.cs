@@ -51,9 +51,8 @@ namespace eNet
             m_pPfMgrAPI = new PfMgrAPI();
             // This 512-byte path buffer lives for the whole form. It is freed in Dispose when
             // disposing.
-            char* ptr = (char*)NativeMethods.AllocBuff(512u);
-            m_ProfileDatabasePath = ptr;
-            NativeMethods.FormatProfileDatabasePath(ptr);
+            m_ProfileDatabasePath = (char*)NativeMethods.AllocBuff(512);
+            NativeMethods.FormatProfileDatabasePath(m_ProfileDatabasePath);
             this.InitializeComponent();
             this.initText();
             this.initUI();
@@ -69,9 +68,8 @@ namespace eNet
         {
             m_pMultiLang = MultiLangObj;
             m_pPfMgrAPI = new PfMgrAPI();
-            char* ptr = (char*)NativeMethods.AllocBuff(512u);
-            m_ProfileDatabasePath = ptr;
-            NativeMethods.FormatProfileDatabasePath(ptr);
+            m_ProfileDatabasePath = (char*)NativeMethods.AllocBuff(512);
+            NativeMethods.FormatProfileDatabasePath(m_ProfileDatabasePath);
             this.InitializeComponent();
             this.initText();
             this.initUI();
@@ -86,13 +84,10 @@ namespace eNet
             // empty. Flag 12 on the next line also asks for an exception instead of a null return.
             this.lpRasEntry = ((global::tagRASENTRYA*)NativeMethods.HeapAlloc(NativeMethods.GetProcessHeap(), 8u, 2924u));
             this.lpCred = ((global::tagRASCREDENTIALSA*)NativeMethods.HeapAlloc(NativeMethods.GetProcessHeap(), 12u, 540u));
-            // GetRasConnectionData takes an ANSI string. The copy is freed right after the call,
-            // and nothing later reads ptr.
+            // GetRasConnectionData takes an ANSI string. The copy is freed right after the call.
             IntPtr pSzStr = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi(szConnName);
-            sbyte* ptr = (sbyte*)(void*)pSzStr;
-            NativeMethods.GetRasConnectionData(ptr, this.lpRasEntry, this.lpCred);
-            IntPtr pszStr = new IntPtr((void*)ptr);
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(pszStr);
+            NativeMethods.GetRasConnectionData((sbyte*)pSzStr, this.lpRasEntry, this.lpCred);
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(pSzStr);
 
             this.tboxConnName.Text = szConnName;
             // The name is locked while editing, so the entry that was loaded is the one that stays
@@ -132,7 +127,7 @@ namespace eNet
             }
 
             // The list buffer is freed whether or not EnumModemDev succeeded.
-            NativeMethods.operator_delete((void*)pModemList);
+            NativeMethods.operator_delete(pModemList);
 
             this.tboxUsername.Text = new string((sbyte*)this.lpCred + 8);
             this.tboxPhoneNumber.Text = new string((sbyte*)this.lpRasEntry + 27);
@@ -141,10 +136,8 @@ namespace eNet
             // The APN lookup takes a wide string, so the name is marshalled again instead of
             // reusing the ANSI copy.
             IntPtr pSzConnName = System.Runtime.InteropServices.Marshal.StringToHGlobalUni(szConnName);
-            char* szwConnName = (char*)(void*)pSzConnName;
-            this.tboxAPN.Text = new string(this.m_pPfMgrAPI.get3GAPN(this.m_ProfileDatabasePath, szwConnName));
-            IntPtr pswzTemp = new IntPtr((void*)szwConnName);
-            System.Runtime.InteropServices.Marshal.FreeHGlobal(pswzTemp);
+            this.tboxAPN.Text = new string(this.m_pPfMgrAPI.get3GAPN(this.m_ProfileDatabasePath, (char*)pSzConnName));
+            System.Runtime.InteropServices.Marshal.FreeHGlobal(pSzConnName);
         }
 
         public unsafe void initModem()
@@ -173,8 +166,7 @@ namespace eNet
                 }
             }
 
-            NativeMethods.operator_delete(
-                (void*)pModemList);
+            NativeMethods.operator_delete(pModemList);
         }
 
         public String getText(String tag)
@@ -187,12 +179,11 @@ namespace eNet
             return this.tboxConnName.Text;
         }
 
-        protected override unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        protected override unsafe void Dispose(bool disposing)
         {
             if (disposing)
             {
-                NativeMethods.operator_delete(
-                    (void*)this.m_ProfileDatabasePath);
+                NativeMethods.operator_delete(this.m_ProfileDatabasePath);
                 this.m_ProfileDatabasePath = null;
                 if (this.components != null)
                     components.Dispose();
@@ -203,10 +194,9 @@ namespace eNet
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             // Any open message form is closed first so it does not outlive this dialog.
-            FrmMessage msg = m_pMessageForm;
-            if (msg != null)
+            if (m_pMessageForm != null)
             {
-                ((Form)msg).Close();
+                m_pMessageForm.Close();
             }
             base.OnFormClosing(e);
         }
@@ -701,19 +691,19 @@ namespace eNet
         private bool isValid(String str) {
             bool bIsValid = true;
 
-            TextElementEnumerator ptrInfoEnumerator = StringInfo.GetTextElementEnumerator(str);
-            if (ptrInfoEnumerator.MoveNext())
+            TextElementEnumerator elements = StringInfo.GetTextElementEnumerator(str);
+            if (elements.MoveNext())
             {
                 while (true)
                 {
-                    char ptrByte = ptrInfoEnumerator.GetTextElement()[0];
+                    char firstChar = elements.GetTextElement()[0];
 
-                    if (!char.IsDigit(ptrByte) && !ptrByte.Equals('#') && !ptrByte.Equals('*')) {
+                    if (!char.IsDigit(firstChar) && !firstChar.Equals('#') && !firstChar.Equals('*')) {
                         bIsValid = false;
                         break;
                     }
 
-                    if (!ptrInfoEnumerator.MoveNext())
+                    if (!elements.MoveNext())
                         break;
                 }
             }
