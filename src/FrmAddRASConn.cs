@@ -220,7 +220,7 @@ namespace eNet
 			this.btnCancel.TabIndex = 7;
 			this.btnCancel.Text = "button3";
 			this.btnCancel.TextRendering = System.Drawing.Text.TextRenderingHint.SystemDefault;
-			this.btnCancel.Click += new System.EventHandler(this.button3_Click);
+			this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
 			// 
 			// EditName
 			// 
@@ -433,7 +433,7 @@ namespace eNet
 
 		}
 
-		private void button3_Click(object sender, System.EventArgs e)
+		private void btnCancel_Click(object sender, System.EventArgs e)
 		{
 			this.Close();
 		}
@@ -443,19 +443,12 @@ namespace eNet
 
 		unsafe private void btnAdvanced_Click(object sender, EventArgs e)
 		{
-			sbyte* strPhoneBookEntryName;
 			// The name is copied into an unmanaged ANSI buffer that the managed side has to free
-			// itself; the two lines after the call release it.
-			strPhoneBookEntryName = (sbyte*)((IntPtr)Marshal.StringToHGlobalAnsi(this.EditName.Text)).ToPointer();
-			IntPtr hWnd;
-			IntPtr temp = this.Handle; 
-			hWnd = (IntPtr) temp.ToPointer();
+			// itself; the line after the call releases it.
+			sbyte* strPhoneBookEntryName = (sbyte*)Marshal.StringToHGlobalAnsi(this.EditName.Text);
 			
-			ShowEditRasConnection(hWnd, strPhoneBookEntryName);
-			// The pointer is wrapped back into an IntPtr only so FreeHGlobal can release the
-			// buffer allocated above.
-			hWnd = new IntPtr((void*)strPhoneBookEntryName);
-			Marshal.FreeHGlobal(hWnd);
+			ShowEditRasConnection(this.Handle, strPhoneBookEntryName);
+			Marshal.FreeHGlobal((IntPtr)strPhoneBookEntryName);
 		}			
 	}
 }

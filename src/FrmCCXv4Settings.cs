@@ -85,7 +85,7 @@ namespace eNet
         /// <summary>
         /// Clean up any resources being used.
         /// </summary>
-        protected override void Dispose( [MarshalAs(UnmanagedType.U1)] bool disposing )
+        protected override void Dispose( bool disposing )
         {
             if( disposing )
             {
