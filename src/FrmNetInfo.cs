@@ -202,24 +202,20 @@ namespace eNet
         }
 
         /// <summary>
-        /// Switches the selection between bold and regular: (FontStyle)1 is Bold and 0 is Regular,
-        /// keeping family and size.
+        /// Switches the selection between bold and regular, keeping family and size.
         /// </summary>
         private void changeFont()
         {
-            int afontStyle;
-            System.Boolean fBlod = true;
-            Font afnt;
-            afnt = this.RichEdit1.SelectionFont;
-            if (this.RichEdit1.SelectionFont.Bold != fBlod)
+            FontStyle ffontstyle;
+            Font afnt = this.RichEdit1.SelectionFont;
+            if (!afnt.Bold)
             {
-                afontStyle = 1;
+                ffontstyle = FontStyle.Bold;
             }
             else
             {
-                afontStyle = 0;
+                ffontstyle = FontStyle.Regular;
             }
-            FontStyle ffontstyle = ((FontStyle)(afontStyle));
 
             this.RichEdit1.SelectionFont = new
                 System.Drawing.Font(afnt.FontFamily, afnt.Size, ffontstyle);
@@ -231,22 +227,12 @@ namespace eNet
         /// </summary>
         private void initUI()
         {
-            int offset;
-            Size size;
-            Point point1 = pictureBox1.Location;
-            Point point2 = this.lblDetailInfo.Location;
-            Size size1 = this.lblDetailInfo.Size;
+            Point point = pictureBox1.Location;
+            point.X = this.lblDetailInfo.Location.X + this.lblDetailInfo.Size.Width + 3;
+            pictureBox1.Location = point;
 
-            point1.X = point2.X + size1.Width + 3;
-            pictureBox1.Location = point1;
-
-            size = pictureBox1.Size;
-            Size size2 = RichEdit1.Size;
-            Point point3 = RichEdit1.Location;
-            Point point4 = pictureBox1.Location;
-
-            offset = 8 - point4.X + size2.Width;
-            size.Width = point3.X + offset;
+            Size size = pictureBox1.Size;
+            size.Width = RichEdit1.Location.X + 8 - pictureBox1.Location.X + RichEdit1.Size.Width;
             pictureBox1.Size = size;
         }
     }
