@@ -90,25 +90,21 @@ namespace eNet
         {
             unsafe
             {
-                ProfileVector* local = allprofileNames;
-                if (local == null)
+                if (allprofileNames == null)
                     return false;
-                // Reads the vector's start and end, the pointer-sized fields after its first one,
-                // and divides the span by the element size; a zero start gives 0.
-                byte* first = *(byte**)((byte*)local + sizeof(void*));
-                long count = (first == null) ? 0 : (*(byte**)((byte*)local + 2 * sizeof(void*)) - first) / sizeof(ProfileEntry);
-                for (uint num = 0; num < (uint)count; num++)
+                // The number of entries between the vector's start and end; a zero start gives 0.
+                ProfileEntry* first = allprofileNames->First;
+                long count = (first == null) ? 0 : allprofileNames->Last - first;
+                for (uint index = 0; index < (uint)count; index++)
                 {
-                    ProfileVector* pVector = allprofileNames;
-                    byte* start = *(byte**)((byte*)pVector + sizeof(void*));
+                    ProfileEntry* start = allprofileNames->First;
                     // The bounds are re-checked on every pass against the current vector contents
                     // before the element is read.
-                    if (start == null || num >= (uint)((*(byte**)((byte*)pVector + 2 * sizeof(void*)) - start) / sizeof(ProfileEntry)))
+                    if (start == null || index >= (uint)(allprofileNames->Last - start))
                     {
                         NativeMethods._invalid_parameter_noinfo();
                     }
-                    // Element address = start + index * element size.
-                    ProfileEntry* entry = (ProfileEntry*)(*(byte**)((byte*)pVector + sizeof(void*)) + num * sizeof(ProfileEntry));
+                    ProfileEntry* entry = start + index;
                     if (string.Compare(profileName, new string(NativeMethods.GetProfileNameChars(entry)), true) == 0)
                     {
                         return true;
