@@ -503,24 +503,24 @@ namespace eNet
                 // The sizes and flags passed to HeapAlloc must match what GetRasConnectionData
                 // writes; the fixed byte offsets read below depend on the same layout.
                 tagRASENTRYA* RasEntry = (tagRASENTRYA*)NativeMethods.HeapAlloc(NativeMethods.GetProcessHeap(), 8u, 2924u);
-                tagRASCREDENTIALSA* RasCredentails = (tagRASCREDENTIALSA*)NativeMethods.HeapAlloc(NativeMethods.GetProcessHeap(), 12u, 540u);
+                tagRASCREDENTIALSA* RasCredentials = (tagRASCREDENTIALSA*)NativeMethods.HeapAlloc(NativeMethods.GetProcessHeap(), 12u, 540u);
                 // The selected entry name is copied to unmanaged ANSI memory and released with
                 // FreeHGlobal below.
                 sbyte* RasEntryName = (sbyte*)Marshal.StringToHGlobalAnsi(VPNList.IndexOf(VPNList.SelectedIndex)).ToPointer();
 
-                NativeMethods.GetRasConnectionData(RasEntryName, RasEntry, RasCredentails);
+                NativeMethods.GetRasConnectionData(RasEntryName, RasEntry, RasCredentials);
 
                 this.m_pAddConnection.setType(3);
                 // Each string is read from a fixed byte offset in the native buffers, so these
                 // offsets must move with any change to those structures.
-                this.m_pAddConnection.SetConnectionData(new string(RasEntryName), new string((sbyte*)RasEntry + 27), new string((sbyte*)RasCredentails + 8), new string((sbyte*)RasCredentails + 265));
+                this.m_pAddConnection.SetConnectionData(new string(RasEntryName), new string((sbyte*)RasEntry + 27), new string((sbyte*)RasCredentials + 8), new string((sbyte*)RasCredentials + 265));
 
                 this.m_pAddConnection.SetMode(1);
                 // ShowDialog blocks, so the buffers stay allocated for the whole edit.
                 this.m_pAddConnection.ShowDialog(this);
 
                 NativeMethods.FreeRasEntry(RasEntry);
-                NativeMethods.FreeRasCredentails(RasCredentails);
+                NativeMethods.FreeRasCredentials(RasCredentials);
                 Marshal.FreeHGlobal(new IntPtr(RasEntryName));
                 // Cleared so OnFormClosing does not try to close a dialog that has already
                 // finished.

@@ -25,7 +25,7 @@ namespace eNet
 
         /// <summary>
         /// size bytes of the process heap, zeroed when flags has HEAP_ZERO_MEMORY (8); null for any
-        /// other heap. The RAS buffers are released with FreeRasEntry and FreeRasCredentails.
+        /// other heap. The RAS buffers are released with FreeRasEntry and FreeRasCredentials.
         /// </summary>
         public static void* HeapAlloc(void* heap, uint flags, uint size)
         {
@@ -41,7 +41,7 @@ namespace eNet
             Marshal.FreeHGlobal((IntPtr)entry);
         }
 
-        public static void FreeRasCredentails(tagRASCREDENTIALSA* credentials)
+        public static void FreeRasCredentials(tagRASCREDENTIALSA* credentials)
         {
             Marshal.FreeHGlobal((IntPtr)credentials);
         }

@@ -42,7 +42,7 @@ namespace eNet.Tests
                 Assert.True(NativeMethods.GetRasConnectionData((sbyte*)n, entry, cred));
             string[] values = { new string((sbyte*)entry + 27), new string((sbyte*)entry + 989), new string((sbyte*)cred + 8), new string((sbyte*)cred + 265) };
             NativeMethods.FreeRasEntry(entry);
-            NativeMethods.FreeRasCredentails(cred);
+            NativeMethods.FreeRasCredentials(cred);
             return values;
         }
 
