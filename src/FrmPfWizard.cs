@@ -165,8 +165,8 @@ namespace eNet
 			string ssid = this.cboSSID.SelectedIndex == -1 ? "" : this.cboSSID.SelectedItem.ToString();
 			fixed (char* szName = name, szSSID = ssid)
 			{
-				NativeMethods.wcscpy_s(m_pProfile->ProfileName, (uint)64, szName);
-				NativeMethods.wcscpy_s(m_pProfile->SSID, (uint)33, szSSID);
+				NativeMethods.wcscpy_s(m_pProfile->ProfileName, 64, szName);
+				NativeMethods.wcscpy_s(m_pProfile->SSID, 33, szSSID);
 			}
 			m_isOKPressed = true;
 			if (Modal)
