@@ -522,9 +522,9 @@ namespace eNet
                 NativeMethods.FreeRasEntry(RasEntry);
                 NativeMethods.FreeRasCredentials(RasCredentials);
                 Marshal.FreeHGlobal(new IntPtr(RasEntryName));
+                this.m_pAddConnection.Dispose();
                 // Cleared so OnFormClosing does not try to close a dialog that has already
                 // finished.
-                this.m_pAddConnection.Dispose();
                 this.m_pAddConnection = null;
             }
         }

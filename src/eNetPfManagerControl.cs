@@ -268,9 +268,9 @@ namespace eNet
                 NativeMethods.PostMessageW(hwdMainUI, 1319, 0, 0);
                 this.refreshProfileList();
             }
+            dlg.Dispose();
             // Cleared after the dialog closes so ClosePage does not act on a dialog that is
             // already gone.
-            dlg.Dispose();
             frmImportProfile = null;
          }
 
